@@ -24,6 +24,9 @@ public class MusicPlayer : PVMonoBehaviour
     [SerializeField]
     AudioClip[] randomMusic;
 
+    [SerializeField]
+    MusicStem[] stems;
+
     AudioClip nextClip = null;
     public AudioSource mainMusic { get; private set; }
     List<AudioClip> clipDeck = new List<AudioClip>();
@@ -51,10 +54,11 @@ public class MusicPlayer : PVMonoBehaviour
     bool playMainMusic = true;
 
     /// <summary>
-    /// Starts menu music only when nothing has been assigned yet; sheTime is not used.
+    /// Starts menu music only when nothing has been assigned yet; the stems fade on sheTime.
     /// </summary>
     public void Setup(SheTimeProvider sheTime)
     {
+        foreach(MusicStem stem in stems) stem.timeProvider = sheTime;
         if(mainMusic.clip == null)
         {
             mainMusic.clip = menuMusic;
@@ -166,11 +170,11 @@ public class MusicPlayer : PVMonoBehaviour
 
     public void AddStemRequest(IStemRequest requester, int stem)
     {
-
+        stems[stem].AddRequest(requester);
     }
 
     public void RemoveStemRequest(IStemRequest requester, int stem)
     {
-
+        stems[stem].RemoveRequest(requester);
     }
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using RenvaTra.Views;
 using RenvaTra.Globalization;
 using RenvaTra.InCommon;
 using System;

@@ -1,6 +1,5 @@
 using RenvaTra.Applications;
 using System.Collections;
-using RenvaTra.InCommon.Modularity;
 using UnityEngine;
 
 public class StateBase : ApplicationState, IStemRequest

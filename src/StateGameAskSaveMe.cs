@@ -1,8 +1,6 @@
 using UnityEngine;
 using RenvaTra.Applications;
-using RenvaTra.InCommon.StateMachines;
 using RenvaTra.MultiTouch;
-using RenvaTra.Trackings;
 
 public class StateGameAskSaveMe : StateGUIBase
 {

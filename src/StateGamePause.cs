@@ -1,6 +1,5 @@
 using UnityEngine;
 using RenvaTra.Applications;
-using RenvaTra.InCommon.StateMachines;
 using RenvaTra.MultiTouch;
 
 public class StateGamePause : StateGUIBase

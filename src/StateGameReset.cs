@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using RenvaTra.ChainReactions;
-using RenvaTra.InCommon.Chaining;
 
 public class StateGameReset : StateGUIBase
 {

@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using RenvaTra.Applications;
-using RenvaTra.InCommon.StateMachines;
 using RenvaTra.MultiTouch;
 using RenvaTra.ChainReactions;
 

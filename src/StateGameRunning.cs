@@ -1,4 +1,3 @@
-using RenvaTra.InCommon.StateMachines;
 using RenvaTra.MultiTouch;
 using System;
 using System.Collections;

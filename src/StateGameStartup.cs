@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using RenvaTra.Signals;
-using RenvaTra.InCommon.StateMachines;
+using RenvaTra.Applications;
 using RenvaTra.MultiTouch;
 using UnityEngine.SceneManagement;
 
@@ -73,6 +73,7 @@ public class StateGameStartup : StateGUIBase
                 session.swagInventory.GetCurrentInSlotSlot (SwagItem.Category.SPECIAL).invisible &&
                 session.swagInventory.GetCurrentInSlotSlot (SwagItem.Category.TORSO).invisible,
 		};
+		gameRoot.poolTombstone.UpdateContents (session.swagInventory.GetCurrentInSlotSlot (SwagItem.Category.TOMBSTONE), gameRoot.transform);
 		// Level 1 starts a new challenge run, so the running total is cleared. Later levels keep
 		// adding to it in GotoGameComplete.
 		if (session.gameSession.currentLevel.levelNumber == 1) {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using RenvaTra.InCommon.StateMachines;
 using RenvaTra.Applications;
 
 /// <summary>

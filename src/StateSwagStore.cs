@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using RenvaTra.Applications;
 using RenvaTra.ChainReactions;
-using RenvaTra.InCommon.StateMachines;
 using RenvaTra.MultiTouch;
 using JetBrains.Annotations;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using RenvaTra.Applications;
-using RenvaTra.InCommon.StateMachines;
 using RenvaTra.MultiTouch;
 
 /// <summary>

@@ -6,7 +6,6 @@ using RenvaTra.Signals;
 using Sequences;
 
 using RenvaTra.InCommon;
-using RenvaTra.StoryTellers;
 using RenvaTra.MultiTouch;
 using RenvaTra.Globalization;
 

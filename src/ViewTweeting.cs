@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using RenvaTra.InCommon;
-using RenvaTra.StoryTellers;
 using RenvaTra.Globalization;
 
 public class ViewTweeting : View

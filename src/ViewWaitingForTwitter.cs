@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Placeholder view shown while waiting on Twitter, with no behaviour of its own.

@@ -1,9 +1,7 @@
 using UnityEngine;
 
-using RenvaTra.StoryTellers;
 using RenvaTra.Signals;
 using RenvaTra.MultiTouch;
-using RenvaTra.UI;
 using RenvaTra.Globalization;
 
 

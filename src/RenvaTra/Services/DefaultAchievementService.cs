@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 
 using RenvaTra.InCommon;
-using RenvaTra.JSONSupport;
 
 using RenvaTra.Globalization;
 

@@ -1,0 +1,8 @@
+using RenvaTra.MultiTouch;
+
+/// <summary>
+/// The plain tappable button of the views.
+/// </summary>
+public class DefaultButton : InputListener
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Anything that asks MusicPlayer to hold a music stem.
+/// </summary>
+public interface IStemRequest
+{
+}

@@ -1,0 +1,7 @@
+namespace RenvaTra.Globalization
+{
+	public interface IChevronToken : ITokenPrimitive
+	{
+		string key { get; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace RenvaTra.Globalization
+{
+	public interface ILanguageContextReciever
+	{
+		void SetLanguageDatabase(StringDatabase pDatabase);
+	}
+}

@@ -1,0 +1,7 @@
+namespace RenvaTra.Globalization
+{
+	public interface ITokenPrimitive
+	{
+		string text { get; }
+	}
+}

@@ -1,0 +1,4 @@
+namespace RenvaTra.InCommon
+{
+	public delegate void OperationResultHandler(OperationResultMessage pMessage);
+}

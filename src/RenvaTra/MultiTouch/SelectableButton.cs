@@ -1,0 +1,34 @@
+using System;
+
+namespace RenvaTra.MultiTouch
+{
+	/// <summary>
+	/// A button that a controller selects, with its neighbours in each direction.
+	/// </summary>
+	public class SelectableButton : InputListener
+	{
+		public enum Direction
+		{
+			Up, Down, Left, Right
+		}
+
+		public SelectableButton up;
+		public SelectableButton down;
+		public SelectableButton left;
+		public SelectableButton right;
+
+		public Action onSelected;
+
+		public bool selected { get; protected set; }
+
+		public virtual void Select(SelectableButton pFrom, Direction pDirection)
+		{
+			if (pFrom != null)
+			{
+				pFrom.selected = false;
+			}
+			selected = true;
+			onSelected?.Invoke();
+		}
+	}
+}

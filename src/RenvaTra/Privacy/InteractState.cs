@@ -1,0 +1,7 @@
+namespace RenvaTra.Privacy
+{
+	public enum InteractState
+	{
+		OPENED, CLOSED
+	}
+}

@@ -1,0 +1,7 @@
+namespace RenvaTra.Privacy
+{
+	public enum PrivacyState
+	{
+		UNDECIDED, APPROVE, DECLINE
+	}
+}

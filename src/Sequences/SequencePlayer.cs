@@ -1,0 +1,48 @@
+using System;
+using UnityEngine;
+
+namespace Sequences
+{
+	/// <summary>
+	/// Plays its sequence over sequence.length seconds of frame time, then calls back.
+	/// </summary>
+	public class SequencePlayer : MonoBehaviour
+	{
+		public Sequence sequence = new Sequence();
+
+		public bool isPlaying { get; private set; }
+
+		private float time;
+		private Action onComplete;
+
+		public void Play(Action pOnComplete = null)
+		{
+			time = 0;
+			onComplete = pOnComplete;
+			isPlaying = true;
+		}
+
+		public void Stop()
+		{
+			isPlaying = false;
+			onComplete = null;
+		}
+
+		public void SampleEnd()
+		{
+			time = sequence.length;
+		}
+
+		private void Update()
+		{
+			if(!isPlaying)
+				return;
+			time += Time.deltaTime;
+			if(time < sequence.length)
+				return;
+			Action done = onComplete;
+			Stop();
+			if(done != null) done();
+		}
+	}
+}

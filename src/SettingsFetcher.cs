@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+
+/// <summary>
+/// The remote settings: lines of key=value read from a file path or file:// URL; a missing file leaves them unfetched.
+/// </summary>
+public class SettingsFetcher
+{
+	public bool		hasFetched;
+	public int		watchMaxDieIndex;
+	public string	watchMaxDieURL;
+	public string	musicStoreURL;
+
+	public void Fetch(string pUrl)
+	{
+		string path = pUrl.StartsWith("file://") ? new Uri(pUrl).LocalPath : pUrl;
+		if(!File.Exists(path))
+			return;
+		foreach(string line in File.ReadAllLines(path))
+		{
+			int split = line.IndexOf('=');
+			if(split < 0)
+				continue;
+			string value = line.Substring(split + 1).Trim();
+			switch(line.Substring(0, split).Trim())
+			{
+				case "watchMaxDieIndex":	watchMaxDieIndex = int.Parse(value); break;
+				case "watchMaxDieURL":		watchMaxDieURL = value; break;
+				case "musicStoreURL":		musicStoreURL = value; break;
+			}
+		}
+		hasFetched = true;
+	}
+}
