@@ -368,6 +368,12 @@ public class StateGameRunning : StateGUIBase
 
 	private void PlaceFlag(FingerSession pSession)
 	{
+		int maxFlags = gameDesign.GetMaxFlags();
+		if (session.gameSession.usedPoolFlags < maxFlags && gameRoot.player.flagPlacer.Place())
+		{
+			session.gameSession.usedPoolFlags++;
+			viewGameRunning.FormatFlagsText(maxFlags - session.gameSession.usedPoolFlags, maxFlags);
+		}
 	}
 
 	bool refreshCheckpoints;

@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.AudioClip: a clip that has a length but no samples.
+namespace UnityEngine;
+public class AudioClip : Object
+{
+	public float length { get; private set; }
+	public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) => new AudioClip { name = name, length = (float)lengthSamples / frequency };
+}

@@ -1,0 +1,12 @@
+// Stand-in for UnityEngine.Bounds: an axis-aligned box.
+namespace UnityEngine;
+public struct Bounds
+{
+	public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
+	public Vector3 center { get; set; }
+	public Vector3 size { get; set; }
+	public Vector3 extents => size * 0.5f;
+	public Vector3 min => center - extents;
+	public Vector3 max => center + extents;
+	public bool Contains(Vector3 point) => point.x >= min.x && point.x <= max.x && point.y >= min.y && point.y <= max.y && point.z >= min.z && point.z <= max.z;
+}
