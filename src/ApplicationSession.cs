@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class ApplicationSession
 {
-	public enum Mode { Normal, StoryMode, TimeAttack, OneLifeChallange }
+	public enum Mode { Normal, StoryMode = Normal, TimeAttack, OneLifeChallange }
 
 	public Mode					mode;
 	public GameSession			gameSession;

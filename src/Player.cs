@@ -39,6 +39,7 @@ public class Player : MonoBehaviour
 	[SerializeField]
 	private float killHeight = -10f;
 
+	[SerializeField]
 	private Checkpoint startPoint;
 	private PlayerInput input;
 	private SheTimeProvider time;
