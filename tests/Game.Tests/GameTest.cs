@@ -14,6 +14,9 @@ public abstract class GameTest
 
 	protected GameTest()
 	{
+		string settings = prefsPath + ".settings";
+		File.WriteAllText(settings, "watchMaxDieIndex=2\nwatchMaxDieURL=http://localhost/video\nmusicStoreURL=http://localhost/music\n");
+		Environment.SetEnvironmentVariable("SETTINGS_URL", settings);
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefsPath);
 		GameHost.Boot();
 	}
@@ -39,9 +42,15 @@ public abstract class GameTest
 	}
 
 	/// <summary>The view of that type, shown or hidden.</summary>
-	protected static T View<T>() where T : View
+	protected static T GetView<T>() where T : View
 	{
 		return UnityEngine.Object.FindObjectsOfType<ViewManager>().SelectMany(p => p.views).OfType<T>().First();
+	}
+
+	protected T WaitShown<T>() where T : View
+	{
+		WaitUntil(() => GetView<T>().state == View.State.SHOWING);
+		return GetView<T>();
 	}
 
 	protected static void Run(string pCommand)

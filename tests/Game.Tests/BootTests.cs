@@ -1,0 +1,11 @@
+using Xunit;
+
+public class BootTests : GameTest
+{
+	[Fact]
+	public void BootReachesHome()
+	{
+		GoHome();
+		WaitShown<ViewHome>();
+	}
+}
