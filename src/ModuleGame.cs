@@ -8,10 +8,10 @@ public class ModuleGame : ApplicationModule
 	public GameRoot gameRoot;
 
 	/// <summary>
-	/// Takes the GameRoot among the scene roots, else the one in the loaded game scene.
+	/// Takes the GameRoot of the game scene, which the states load before this module.
 	/// </summary>
 	public override void Setup()
 	{
-		gameRoot = sceneRoots.Find(p => p is GameRoot) as GameRoot ?? FindObjectOfType<GameRoot>();
+		gameRoot = FindObjectOfType<GameRoot>();
 	}
 }
