@@ -144,6 +144,7 @@ public class StateGameReset : StateGUIBase
 			session.gameSession.usedPoolFlags = 0;
 
 			int maxPoolFlags = gameDesign.GetMaxFlags();
+			viewGameRunning.FormatFlagsText(maxPoolFlags, maxPoolFlags);
 			viewGameRunning.ShowGoldFrame();
 
 		}

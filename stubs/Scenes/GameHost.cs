@@ -1,6 +1,7 @@
 // Stand-in for the Unity player on a device: it loads the first scene, runs frames at 1/60 s and turns
 // typed commands into taps, keys and focus changes, and prints what the screen shows.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using UnityEngine;
@@ -10,11 +11,13 @@ using RenvaTra.MultiTouch;
 public static class GameHost
 {
 	public const float FRAME = 1f / 60f;
+	static readonly Dictionary<string, FingerSession> held = new Dictionary<string, FingerSession>();
 
 	/// <summary>Starts the game from a clean engine, as launching the app does.</summary>
 	public static void Boot()
 	{
 		Engine.Reset();
+		held.Clear();
 		SceneBuilders.Register();
 		SceneManager.LoadScene(SceneBuilders.FIRST_SCENE);
 		Frames(1);
@@ -55,19 +58,22 @@ public static class GameHost
 					return "no button " + arg;
 				button.PressInside(finger);
 				Frames(1);
-				button.ReleaseInside(finger);
+				Lift(finger);
 				Frames(1);
 				break;
 			case "hold":
 				if (Find(arg) == null)
 					return "no button " + arg;
-				Find(arg).PressInside(finger);
+				Find(arg).PressInside(held[arg] = finger);
 				Frames(1);
 				break;
 			case "release":
 				if (Find(arg) == null)
 					return "no button " + arg;
-				Find(arg).ReleaseInside(finger);
+				if (held.Remove(arg, out FingerSession down))
+					Lift(down);
+				else
+					Find(arg).ReleaseInside(finger);
 				Frames(1);
 				break;
 			case "key": Input.PressKey(Key(arg)); Frames(1); Input.ReleaseKey(Key(arg)); Frames(1); break;
@@ -78,6 +84,13 @@ public static class GameHost
 			default: return "unknown command " + parts[0];
 		}
 		return "";
+	}
+
+	/// <summary>Lifts the finger off every listener it pressed, those a press was handed on to included.</summary>
+	static void Lift(FingerSession pFinger)
+	{
+		foreach (InputListener listener in pFinger.pressed.ToArray())
+			listener.ReleaseInside(pFinger);
 	}
 
 	static KeyCode Key(string pName)

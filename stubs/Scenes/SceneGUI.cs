@@ -14,6 +14,7 @@ public static class SceneGUI
 	{
 		Go("ModuleGUI", null, typeof(ModuleGUI));
 		Transform root = Go("ViewManager", null, typeof(ViewManager)).transform;
+		Set(root.gameObject.AddComponent<SetContextStringDatabase>(), "stringDatabase", GameAssets.strings);
 		V<ViewWallpaper>(root, false);
 		V<ViewPermanentForeground>(root, false);
 		V<ViewOverlayRecording>(root, false);
@@ -205,7 +206,6 @@ public static class SceneGUI
 	{
 		T text = Go(pName, pView, typeof(tk2dTextMesh)).AddComponent<T>();
 		Set(text, "key", pKey);
-		Set(text, "database", GameAssets.strings);
 	}
 
 	static Transform Folder(Transform pView)
@@ -234,7 +234,7 @@ public static class SceneGUI
 		for (int i = 0; i < 2; i++)
 		{
 			Transform target = Go("Target" + i, beat.transform).transform;
-			target.localPosition = new Vector3(i * 10, 0);
+			target.localPosition = new Vector3(i * 10 + 5, 0);
 			beat.elements.Add(new BeatSequence.BeatSequenceElement(target, 3, 3));
 		}
 	}

@@ -16,6 +16,7 @@ public static class SceneGame
 		Transform cam = follow.transform;
 		follow.tag = FollowCamera.TAG;
 		follow.gameObject.AddComponent<AudioListenerHolder>();
+		follow.gameObject.AddComponent<FogLayer>().showFog = true;
 		Set(follow, "targets", new List<Transform>());
 		follow.leftSideCollider = SceneLevels.Box("LeftSideCollider", cam, -25f, -20f, 1f, 40f, false);
 		root.worldGUICamera = Add<Camera>("WorldGUICamera", cam);

@@ -59,6 +59,12 @@ public static class SceneLevels
 			PlatformMoving platform = Ground(16f, 22f).AddComponent<PlatformMoving>();
 			Set(platform, "offset", new Vector3(0f, -2f));
 			Set(platform, "beatPattern", Pattern(true, false, false, false));
+			Set(Add<CopyTransform>("PlatformCopy", root), "source", platform.transform);
+			Set(Set(Add<SmoothFollowVerticalMovement>("PlatformFollower", root), "target", platform.transform), "smoothTime", .1f);
+			platform.gameObject.AddComponent<RelativePositionSource>().root = root;
+			Transform echo = Go("Backdrop", root).transform;
+			echo.localPosition = new Vector3(0f, 20f);
+			Set(Set(Add<RelativePositionReceiver>("PlatformEcho", echo), "root", echo), "source", platform.GetComponent<RelativePositionSource>());
 			Ground(22f, 40f);
 			Flag(26f, 0);
 			GameObject sinking = Ground(40f, 45f);

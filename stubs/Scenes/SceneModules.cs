@@ -1,6 +1,7 @@
 // Stand-in for the scenes SceneMain, ModuleGlobal, ModuleSplash and ModuleGame.
 using UnityEngine;
 using RenvaTra.Applications;
+using RenvaTra.Privacy;
 using Sequences;
 using static SceneBuilders;
 
@@ -13,6 +14,8 @@ public static class SceneModules
 		Set(main, "storeItems", GameAssets.storeItems);
 		Set(main, "storeCurrencies", GameAssets.storeCurrencies);
 		Go("AudioListener", null, typeof(BorrowedAudioListener));
+		PrivacyHandler privacy = Set(Add<PrivacyHandler>("Privacy", null), "database", ScriptableObject.CreateInstance<SectionDatabase>());
+		Set(privacy.gameObject.AddComponent<PrivacyBehaviour>(), "sectionType", SectionType.ADVERTISING);
 	}
 
 	public static void BuildGlobal()

@@ -65,7 +65,7 @@ namespace RenvaTra.Applications
 			Component found;
 			if (!runner.loaded.TryGetValue(pSceneName, out found) || found == null || !SceneManager.IsLoaded(pSceneName))
 			{
-				if (!SceneManager.IsLoaded(pSceneName))
+				if (SceneManager.GetRootObjects(pSceneName).Length == 0)
 				{
 					SceneManager.LoadScene(pSceneName, pAdditive ? LoadSceneMode.Additive : LoadSceneMode.Single);
 					yield return null;

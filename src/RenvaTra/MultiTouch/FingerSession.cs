@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace RenvaTra.MultiTouch
@@ -8,6 +9,7 @@ namespace RenvaTra.MultiTouch
 	public class FingerSession
 	{
 		private Vector2 fingerPosition;
+		public readonly List<InputListener> pressed = new List<InputListener>();
 
 		public FingerSession(Vector2 pPosition)
 		{

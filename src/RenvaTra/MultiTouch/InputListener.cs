@@ -16,6 +16,7 @@ namespace RenvaTra.MultiTouch
 
 		public void PressInside(FingerSession pSession)
 		{
+			pSession.pressed.Add(this);
 			onPressed?.Invoke(pSession);
 		}
 
