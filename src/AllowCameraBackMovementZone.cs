@@ -7,7 +7,6 @@ using UnityEngine;
 public class AllowCameraBackMovementZone : MonoBehaviour
 {
 	public FollowCamera followCamera;
-
 	private float restoreMinX;
 
 	void OnTriggerEnter2D(Collider2D pOther)

@@ -8,7 +8,6 @@ public class AnimatorDirector : MonoBehaviour
 {
 	[SerializeField]
 	private float activeDistance = 30f;
-
 	private Transform target;
 	private TickReceiverAnimator[] receivers;
 	private bool[] active;

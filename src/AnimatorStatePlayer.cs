@@ -6,7 +6,6 @@ using UnityEngine;
 public class AnimatorStatePlayer : MonoBehaviour
 {
 	public string animationStateName;
-
 	private string played;
 
 	private void OnEnable()

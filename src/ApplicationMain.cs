@@ -35,8 +35,7 @@ public class ApplicationMain : MonoBehaviour
 	void Update()
 	{
 		session.sheTime.Update();
-		if(session.metronomeWorld != null)
-			session.metronomeWorld.Update();
+		session.metronomeWorld?.Update();
 		runner.Update();
 	}
 }

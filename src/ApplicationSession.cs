@@ -21,8 +21,8 @@ public class ApplicationSession
 	public PlayerInput			input			= new PlayerInput();
 	public string				currentLevelName;
 	public float				totalChallengeTime;
-	public float				fastestTimeAttack = 1e9f;
-	public int					furthestOneLifeChallenge = -1;
+	public float				fastestTimeAttack;
+	public int					furthestOneLifeChallenge;
 	public int					lastSeenMaxIndex;
 	public bool					savedTweetBird;
 
@@ -39,11 +39,11 @@ public class ApplicationSession
 			level.lastCompletedDate = new DateTime(long.Parse(PlayerPrefs.GetString(key + "lastCompletedDate", "0")));
 			level.goldDiminishingReturns = PlayerPrefs.GetFloat(key + "goldDiminishingReturns", 1);
 		}
-		TotalDeaths = PlayerPrefs.GetInt("TotalDeaths", 0);
+		TotalDeaths = PlayerPrefs.GetInt("TotalDeaths");
 		fastestTimeAttack = PlayerPrefs.GetFloat("FastestTimeAttack", 1e9f);
 		furthestOneLifeChallenge = PlayerPrefs.GetInt("FurthestOneLifeChallenge", -1);
-		lastSeenMaxIndex = PlayerPrefs.GetInt("LastSeenMaxIndex", 0);
-		savedTweetBird = PlayerPrefs.GetInt("SavedTweetBird", 0) == 1;
+		lastSeenMaxIndex = PlayerPrefs.GetInt("LastSeenMaxIndex");
+		savedTweetBird = PlayerPrefs.GetInt("SavedTweetBird") == 1;
 		swagInventory.Load();
 	}
 
@@ -58,13 +58,9 @@ public class ApplicationSession
 			PlayerPrefs.SetString(key + "lastCompletedDate", level.lastCompletedDate.Ticks.ToString());
 			PlayerPrefs.SetFloat(key + "goldDiminishingReturns", level.goldDiminishingReturns);
 		}
-		PlayerPrefs.SetInt("TotalDeaths", TotalDeaths);
-		PlayerPrefs.SetFloat("FastestTimeAttack", fastestTimeAttack);
-		PlayerPrefs.SetInt("FurthestOneLifeChallenge", furthestOneLifeChallenge);
-		PlayerPrefs.SetInt("LastSeenMaxIndex", lastSeenMaxIndex);
-		PlayerPrefs.SetInt("SavedTweetBird", savedTweetBird ? 1 : 0);
 		swagInventory.Save();
-		PlayerPrefs.Save();
+		SaveLastSeenIndex();
+		SaveTweetData();
 	}
 
 	public void SaveLastSeenIndex()

@@ -1,5 +1,4 @@
 using System;
-
 using UnityEngine;
 
 /// <summary>
@@ -8,15 +7,11 @@ using UnityEngine;
 public class CatController : MonoBehaviour
 {
 	public bool hasPooped;
-
 	public Action onPoopDone;
-
 	[SerializeField]
 	private float killTime = 10f;
-
 	[SerializeField]
 	private Animator animator;
-
 	private SheTimeProvider time;
 	private float killAt;
 	private float timeLeft;
@@ -78,6 +73,6 @@ public class CatController : MonoBehaviour
 	{
 		hasPooped = true;
 		animator.Play("Poop");
-		if(onPoopDone != null) onPoopDone();
+		onPoopDone?.Invoke();
 	}
 }

@@ -8,7 +8,6 @@ public class Checkpoint : MonoBehaviour
 {
 	public int requiredFlagTier;
 	public int bonusLives;
-
 	private bool reached;
 
 	public bool Locked { get; private set; }

@@ -8,7 +8,6 @@ public class Fireball : MonoBehaviour
 {
 	[SerializeField]
 	private float speed = 6f;
-
 	private PoolFireball pool;
 	private GameRoot root;
 	private bool paused;

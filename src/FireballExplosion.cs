@@ -7,7 +7,6 @@ public class FireballExplosion : MonoBehaviour
 {
 	[SerializeField]
 	private float duration = 0.5f;
-
 	private PoolFireballExplosion pool;
 	private float timeLeft;
 

@@ -8,7 +8,6 @@ public class FireballLarge : MonoBehaviour
 {
 	[SerializeField]
 	private float speed = 14f;
-
 	private PoolFireballLarge pool;
 	private GameRoot root;
 	private bool paused;

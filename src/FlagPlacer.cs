@@ -9,10 +9,8 @@ public class FlagPlacer : MonoBehaviour
 {
 	public Action onEnableFlagPlacing;
 	public Action onDissableFlagPlacing;
-
 	[SerializeField]
 	private Checkpoint flag;
-
 	private bool placing;
 
 	public void SetGround(Transform pGround)

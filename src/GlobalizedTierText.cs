@@ -10,7 +10,6 @@ public class GlobalizedTierText : MonoBehaviour, ILanguageContextReciever
 	public string key;
 	public int current;
 	public int max;
-
 	[SerializeField]
 	private StringDatabase database;
 

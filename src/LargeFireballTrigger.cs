@@ -7,7 +7,6 @@ using UnityEngine;
 public class LargeFireballTrigger : MonoBehaviour
 {
 	public Transform fireFromTransform;
-
 	private bool fired;
 
 	public void ResetTrigger()

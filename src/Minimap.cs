@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-
 using UnityEngine;
 
 /// <summary>
@@ -9,16 +8,12 @@ public class Minimap : MonoBehaviour
 {
 	[SerializeField]
 	private float length = 10f;
-
 	[SerializeField]
 	private Transform markCheckpointTemplate;
-
 	[SerializeField]
 	private Transform markPlayer;
-
 	[SerializeField]
 	private Transform markTombstone;
-
 	private float startX;
 	private float goalX;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-
 using RenvaTra.Applications;
 
 public class ModuleGame : ApplicationModule

@@ -8,10 +8,8 @@ public class PlatformMoving : TickReceiverBase
 {
 	[SerializeField]
 	private Vector3 offset;
-
 	[SerializeField]
 	private float moveTime = 0.2f;
-
 	private SheTimeProvider sheTime;
 	private Vector3 start;
 	private Vector3 from;

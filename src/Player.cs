@@ -12,7 +12,6 @@ public class Player : MonoBehaviour
 {
 	private const float SKIN = 0.5f;
 	private const float GROUND_DISTANCE = 0.1f;
-
 	public Checkpoint currentCheckpoint;
 	public Transform cameraTarget;
 	public float deathAnimationDuration;
@@ -27,7 +26,6 @@ public class Player : MonoBehaviour
 	public Action onGoalEnter;
 	public Action onGoalExit;
 	public Action<int> onCheckpoint;
-
 	[SerializeField]
 	private float runSpeed = 8f;
 	[SerializeField]
@@ -38,7 +36,6 @@ public class Player : MonoBehaviour
 	private float gravity = 40f;
 	[SerializeField]
 	private float killHeight = -10f;
-
 	[SerializeField]
 	private Checkpoint startPoint;
 	private PlayerInput input;

@@ -6,7 +6,6 @@ public class SelectionMarker : MonoBehaviour
 
 	private void LateUpdate()
 	{
-		if(target != null)
-			transform.position = target.position;
+		transform.position = target.position;
 	}
 }

@@ -1,8 +1,7 @@
-using System;
 using System.IO;
 
 /// <summary>
-/// The remote settings: lines of key=value read from a file path or file:// URL; a missing file leaves them unfetched.
+/// The remote settings: lines of key=value read from a file; a missing file leaves them unfetched.
 /// </summary>
 public class SettingsFetcher
 {
@@ -13,10 +12,9 @@ public class SettingsFetcher
 
 	public void Fetch(string pUrl)
 	{
-		string path = pUrl.StartsWith("file://") ? new Uri(pUrl).LocalPath : pUrl;
-		if(!File.Exists(path))
+		if(!File.Exists(pUrl))
 			return;
-		foreach(string line in File.ReadAllLines(path))
+		foreach(string line in File.ReadAllLines(pUrl))
 		{
 			int split = line.IndexOf('=');
 			if(split < 0)

@@ -6,7 +6,6 @@ using UnityEngine;
 public class SheTimeProvider
 {
 	public bool paused;
-
 	private float now;
 
 	public float Now()

@@ -14,7 +14,6 @@ public class SwagInventory : ScriptableObject
 	public SwagItem currentDiscountItem;
 	public SwagItem currentAdDiscountItem;
 	public Action onPreviewChanged;
-
 	private SwagItem[] equipped = new SwagItem[8];
 
 	public SwagItem[] GetAll(SwagItem.Availability pAvailability)
@@ -28,9 +27,6 @@ public class SwagInventory : ScriptableObject
 		return candidates.Length == 0 ? null : candidates[Random.Range(0, candidates.Length)];
 	}
 
-	/// <summary>
-	/// Items worn by the player: every category before TOMBSTONE.
-	/// </summary>
 	public SwagItem[] GetAllEquipment()
 	{
 		return items.FindAll(i => i.category < SwagItem.Category.TOMBSTONE).ToArray();
@@ -41,9 +37,6 @@ public class SwagInventory : ScriptableObject
 		return items.FindAll(i => i.category == pCategory).ToArray();
 	}
 
-	/// <summary>
-	/// With nothing equipped yet, the slot's first bought item is worn.
-	/// </summary>
 	public SwagItem GetCurrentInSlotSlot(SwagItem.Category pCategory)
 	{
 		return equipped[(int)pCategory] ?? items.Find(i => i.category == pCategory && i.availability == SwagItem.Availability.BOUGHT);
@@ -55,9 +48,6 @@ public class SwagInventory : ScriptableObject
 		onPreviewChanged?.Invoke();
 	}
 
-	/// <summary>
-	/// A bought item is free; a sale halves the price and an ad sale halves it again.
-	/// </summary>
 	public int GetCost(SwagItem pItem)
 	{
 		int cost = pItem.availability == SwagItem.Availability.BOUGHT ? 0 : pItem.cost;

@@ -9,7 +9,6 @@ public class SwagPreviewer : MonoBehaviour
 	public SwagRig rig;
 	public SwagInventory swagInventory;
 	public SwagItem listenTo;
-
 	private SwagItemPartCollection shown;
 
 	public void AddPreviewListeners()

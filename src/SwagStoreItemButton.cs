@@ -12,7 +12,7 @@ public class SwagStoreItemButton : SelectableButton
 
 	private void Start()
 	{
-		onPressed = finger => extraOnPress?.Invoke(finger);
+		onPressed = finger => extraOnPress(finger);
 		onReleaseInside = finger =>
 		{
 			if (!dissabled && item.availability >= SwagItem.Availability.UNLOCKED_NOT_BOUGHT)
@@ -22,10 +22,6 @@ public class SwagStoreItemButton : SelectableButton
 		};
 	}
 
-	/// <summary>
-	/// The buttons form a row: the ones beside this one are its left and right, the row's ends lead
-	/// to pLeft and pRight.
-	/// </summary>
 	public void SetNeighboursFrom(SwagStoreItemButton[] pButtons, SelectableButton pUp, SelectableButton pDown, SelectableButton pLeft, SelectableButton pRight)
 	{
 		int i = Array.IndexOf(pButtons, this);

@@ -9,7 +9,6 @@ public class TickReceiverBase : MonoBehaviour
 {
 	[SerializeField]
 	protected BeatPatternDatabase beatPattern;
-
 	protected int beatPatternIndex;
 
 	public void OnTick(SignalObject pSignal)

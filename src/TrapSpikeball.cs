@@ -7,10 +7,8 @@ public class TrapSpikeball : MonoBehaviour
 {
 	[SerializeField]
 	private float radius = 2f;
-
 	[SerializeField]
 	private float period = 2f;
-
 	private Vector3 center;
 	private float time;
 	private bool paused;

@@ -36,14 +36,14 @@ public class View : PVMonoBehaviour
 	{
 		if(state == State.SHOWING)
 		{
-			if(pOnComplete != null) pOnComplete();
+			pOnComplete?.Invoke();
 			return;
 		}
 		Enter(State.TRANSITIONING_IN);
 		Play(sequenceIn, () =>
 		{
 			state = State.SHOWING;
-			if(pOnComplete != null) pOnComplete();
+			pOnComplete?.Invoke();
 		});
 	}
 
@@ -51,14 +51,14 @@ public class View : PVMonoBehaviour
 	{
 		if(state == State.HIDING)
 		{
-			if(pOnComplete != null) pOnComplete();
+			pOnComplete?.Invoke();
 			return;
 		}
 		Enter(State.TRANSITIONING_OUT);
 		Play(sequenceOut, () =>
 		{
 			Hide();
-			if(pOnComplete != null) pOnComplete();
+			pOnComplete?.Invoke();
 		});
 	}
 

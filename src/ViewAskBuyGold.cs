@@ -1,4 +1,5 @@
 using RenvaTra.InCommon;
+using Sequences;
 
 public class ViewAskBuyGold : View
 {
@@ -15,6 +16,7 @@ public class ViewAskBuyGold : View
 	public tk2dTextMesh textGoldStep3Cost;
 
 	private TickingTk2dText tickingGoldOwned;
+	private SequencePlayer sequenceIncreaseGold;
 
 	protected override void OnValidateView(OperationResultHandler pResultHandler)
 	{
@@ -30,10 +32,12 @@ public class ViewAskBuyGold : View
 		textGoldStep2Cost	= GetElement<tk2dTextMesh>("*/TextGoldStep2Cost");
 		textGoldStep3Amount	= GetElement<tk2dTextMesh>("*/TextGoldStep3Amount");
 		textGoldStep3Cost	= GetElement<tk2dTextMesh>("*/TextGoldStep3Cost");
+		sequenceIncreaseGold	= GetElement<SequencePlayer>("*/_Sequences/SequenceIncreaseGold");
 	}
 
 	public void PlayIncreaseGold(int pFrom, int pTo)
 	{
 		tickingGoldOwned.SetRange(pFrom, pTo);
+		sequenceIncreaseGold.Play();
 	}
 }

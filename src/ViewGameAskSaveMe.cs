@@ -13,7 +13,6 @@ public class ViewGameAskSaveMe : View
 	public tk2dTextMesh buttonNoNormalText;
 	public tk2dTextMesh buttonNoChallengeText;
 	public Transform cursorStartLocation;
-
 	private SequencePlayer sequenceCatIn;
 
 	protected override void OnValidateView(OperationResultHandler pResultHandler)
@@ -30,9 +29,6 @@ public class ViewGameAskSaveMe : View
 		sequenceCatIn			= GetElement<SequencePlayer>("*/_Sequences/SequenceCatIn");
 	}
 
-	/// <summary>
-	/// Brings the cat in unless it is already on its way.
-	/// </summary>
 	public void TryPlayCatIn()
 	{
 		if(!sequenceCatIn.isPlaying)

@@ -8,7 +8,6 @@ public class ViewGamePause : View
 	public DefaultButton buttonResume;
 	public DefaultButton buttonSwagStore;
 	public Transform cursorStartLocation;
-
 	private tk2dTextMesh textLevelNumber;
 	private tk2dTextMesh textBestTime;
 	private tk2dTextMesh textFewestDeaths;

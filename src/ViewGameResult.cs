@@ -1,7 +1,5 @@
 using UnityEngine;
-
 using Sequences;
-
 using RenvaTra.InCommon;
 using RenvaTra.Globalization;
 
@@ -11,7 +9,6 @@ using RenvaTra.Globalization;
 public class ViewGameResult : View
 {
 	private const int COLUMNS = 3;
-
 	public DefaultButton buttonAd;
 	public DefaultButton buttonNext;
 	public DefaultButton buttonTwitter;
@@ -19,22 +16,18 @@ public class ViewGameResult : View
 	public DefaultButton buttonHome;
 	public DefaultButton buttonContinue;
 	public DefaultButton buttonTV;
-
 	public GameObject inputBlocker;
 	public GameObject adBonusContainer;
 	public GameObject groupNewVideo;
-
 	public Globalizedtk2dTextMesh dialogueText;
 	public Globalizedtk2dTextMesh tvText;
 	public string keyTVNoEveryplay;
-
 	public tk2dTextMesh textTime;
 	public tk2dTextMesh textLevelNumber;
 	public tk2dTextMesh textDeaths;
 	public tk2dTextMesh textDailyBonusNumber;
 	public tk2dTextMesh textGoldBonus;
 	public tk2dTextMesh textGoldAdBonus;
-
 	public MeshRenderer iconSwag;
 	public MeshRenderer iconNext;
 	public MeshRenderer iconCake;
@@ -42,20 +35,16 @@ public class ViewGameResult : View
 	public MeshRenderer goldFrameContinue;
 	public MeshRenderer goldTagContinue;
 	public MeshRenderer goldTagSwagStore;
-
 	public SequencePlayer sequencePainting;
 	public SequencePlayer sequencePaintingPost;
 	public SequencePlayer sequenceDailyBonus;
 	public SequencePlayer sequenceWatchMax;
 	public SequencePlayer sequenceShareVideo;
-
 	public AudioSource audioPaintingExplosion;
 	public AudioSource audioPaintingOnlyExplosion;
-
 	public CatController catController;
 	public ImageSwitcher watchMaxImages;
 	public Transform cursorStartLocation;
-
 	private ImageSwitcher painting;
 	private MeshRenderer paintingGoldFrame;
 	private SelectionMarker selectionMarker;
@@ -74,9 +63,9 @@ public class ViewGameResult : View
 		buttonContinue 		= GetElement<DefaultButton>("*/ButtonContinue");
 		buttonTV 			= GetElement<DefaultButton>("*/ButtonTV");
 
-		inputBlocker 		= Group("*/InputBlocker");
-		adBonusContainer 	= Group("*/AdBonusContainer");
-		groupNewVideo 		= Group("*/GroupNewVideo");
+		inputBlocker 		= GetElement<Transform>("*/InputBlocker").gameObject;
+		adBonusContainer 	= GetElement<Transform>("*/AdBonusContainer").gameObject;
+		groupNewVideo 		= GetElement<Transform>("*/GroupNewVideo").gameObject;
 
 		dialogueText 		= GetElement<Globalizedtk2dTextMesh>("*/TextDialogue");
 		tvText 				= GetElement<Globalizedtk2dTextMesh>("*/TextTV");
@@ -115,12 +104,6 @@ public class ViewGameResult : View
 		selectables = new DefaultButton[] { buttonContinue, buttonSwag, buttonHome, buttonTwitter, buttonTV, buttonAd };
 	}
 
-	private GameObject Group(string pPath)
-	{
-		Transform got = GetElement<Transform>(pPath);
-		return got != null ? got.gameObject : null;
-	}
-
 	// The continue and swag store gold frames belong to the state, which sets them after this.
 	public void SetupLevelPainting(LevelObject pLevel, bool pGoldFrame)
 	{
@@ -141,7 +124,7 @@ public class ViewGameResult : View
 
 	private void Move(int pStep)
 	{
-		for (int i = selected + pStep; i >= 0 && i < selectables.Length && (pStep != 1 && pStep != -1 || i / COLUMNS == selected / COLUMNS); i += pStep)
+		for (int i = selected + pStep; i >= 0 && i < selectables.Length && (pStep % COLUMNS == 0 || i / COLUMNS == selected / COLUMNS); i += pStep)
 		{
 			if(selectables[i].gameObject.activeSelf)
 			{
@@ -154,6 +137,6 @@ public class ViewGameResult : View
 	private void Select(int pIndex)
 	{
 		selected = pIndex;
-		if(selectionMarker != null) selectionMarker.target = selectables[pIndex].transform;
+		selectionMarker.target = selectables[pIndex].transform;
 	}
 }

@@ -1,9 +1,5 @@
-using System;
-
 using UnityEngine;
-
 using Sequences;
-
 using RenvaTra.InCommon;
 
 /// <summary>
@@ -15,9 +11,7 @@ public class ViewGameRunning : View
 	public tk2dTextMesh livesMaxText;
 	public tk2dTextMesh bestTimeText;
 	public tk2dTextMesh timerText;
-
 	public OnApplicationFocusAction applicationFocus;
-
 	public DefaultButton buttonEveryplay;
 	public DefaultButton buttonPause;
 	public DefaultButton buttonGold;
@@ -26,28 +20,23 @@ public class ViewGameRunning : View
 	public DefaultButton buttonPlaceFlag;
 	public DefaultButton buttonLeftScreen;
 	public DefaultButton buttonRightScreen;
-
 	public GameObject groupPlaceFlag;
 	public Minimap minimap;
 	public SequencePlayer sequenceCountDown;
-
 	public Transform matchToCurrentCheckpoint;
 	public Transform largeFireballSpawnPoint;
 	public Transform largeFireballDespawnOrigo;
 	public Transform lowerLeftScreenCornerOrigo;
-
 	private TickingTk2dText goldText;
 	private tk2dTextMesh flagsText;
 	private tk2dTextMesh poolFlagsText;
 	private tk2dTextMesh countDownText;
 	private tk2dTextMesh catGoldText;
-
 	private GameObject groupGoldFrame;
 	private GameObject groupHoldJump;
 	private GameObject groupPlaceFlagHint;
 	private GameObject groupHelpLeft;
 	private GameObject groupHelpRight;
-
 	private SequencePlayer sequenceIncreaseGold;
 	private SequencePlayer sequenceDecreaseGold;
 	private SequencePlayer sequenceIncreaseLives;
@@ -55,7 +44,6 @@ public class ViewGameRunning : View
 	private SequencePlayer sequenceCat;
 	private SequencePlayer sequenceEnableFlagButton;
 	private SequencePlayer sequenceDissableFlagButton;
-
 	private bool catWaiting;
 
 	protected override void OnValidateView(OperationResultHandler pResultHandler)
@@ -107,20 +95,13 @@ public class ViewGameRunning : View
 
 	private GameObject Group(string pPath)
 	{
-		Transform got = GetElement<Transform>(pPath);
-		return got != null ? got.gameObject : null;
-	}
-
-	private void Replay(SequencePlayer pSequence, Action pOnComplete = null)
-	{
-		if(pSequence.isPlaying) pSequence.Stop();
-		pSequence.Play(pOnComplete);
+		return GetElement<Transform>(pPath).gameObject;
 	}
 
 	private void Swap(SequencePlayer pStop, SequencePlayer pPlay)
 	{
-		if(pStop.isPlaying) pStop.Stop();
-		Replay(pPlay);
+		pStop.Stop();
+		pPlay.Play();
 	}
 
 	public void PlayIncreaseGold(int pFrom, int pTo)
@@ -140,14 +121,14 @@ public class ViewGameRunning : View
 	{
 		pSession.extraLives = Mathf.Min(pSession.extraLives + pAmount, pMaxLives);
 		livesText.text = Mathf.Max(0, pSession.extraLives).ToString("d2");
-		Replay(sequenceIncreaseLives);
+		sequenceIncreaseLives.Play();
 	}
 
 	// Flags gained at checkpoints; FormatFlagsText shows the owned flags left to place.
 	public void PlayIncreaseFlags(int pCurrent, int pMax)
 	{
 		flagsText.text = string.Format("{0}/{1}", pCurrent, pMax);
-		Replay(sequenceIncreaseFlags);
+		sequenceIncreaseFlags.Play();
 	}
 
 	public void FormatFlagsText(int pCurrent, int pMax)
@@ -158,7 +139,7 @@ public class ViewGameRunning : View
 	public void PlayCountDown(int pFrom, int pTo)
 	{
 		countDownText.text = pFrom.ToString();
-		Replay(sequenceCountDown, () => countDownText.text = pTo.ToString());
+		sequenceCountDown.Play(() => countDownText.text = pTo.ToString());
 	}
 
 	// The death award is paid at once; the cat shows up at the next TryPlayCat.
@@ -175,7 +156,7 @@ public class ViewGameRunning : View
 	{
 		if(!catWaiting) return;
 		catWaiting = false;
-		Replay(sequenceCat);
+		sequenceCat.Play();
 	}
 
 	public void PlayHelp()

@@ -8,13 +8,11 @@ using RenvaTra.Globalization;
 public class ViewInfoMessage : View
 {
 	public DefaultButton button;
-
 	public string keyNoInternet;
 	public string keyConnecting;
 	public string keyNothingToRestore;
 	public string keyPurchasesRestored;
 	public string keyEveryplayDissabledDueToOldDevice;
-
 	private Globalizedtk2dTextMesh textMessage;
 
 	protected override void OnValidateView(OperationResultHandler pResultHandler)

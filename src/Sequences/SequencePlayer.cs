@@ -4,11 +4,12 @@ using UnityEngine;
 namespace Sequences
 {
 	/// <summary>
-	/// Plays its sequence over sequence.length seconds of frame time, then calls back.
+	/// Plays its sequence over sequence.length seconds of frame time, counting its ticking texts, then calls back.
 	/// </summary>
 	public class SequencePlayer : MonoBehaviour
 	{
 		public Sequence sequence = new Sequence();
+		public TickingTk2dText[] ticking = {};
 
 		public bool isPlaying { get; private set; }
 
@@ -31,6 +32,12 @@ namespace Sequences
 		public void SampleEnd()
 		{
 			time = sequence.length;
+			Sample(1);
+		}
+
+		private void Sample(float pAt)
+		{
+			foreach(TickingTk2dText text in ticking) text.Sample(pAt);
 		}
 
 		private void Update()
@@ -38,6 +45,7 @@ namespace Sequences
 			if(!isPlaying)
 				return;
 			time += Time.deltaTime;
+			Sample(Mathf.Min(time / sequence.length, 1));
 			if(time < sequence.length)
 				return;
 			Action done = onComplete;

@@ -1,12 +1,4 @@
-// Stands in for Unibill's PurchaseEvent: a completed purchase.
+// Stands in for Unibill's PurchaseEvent: a completed purchase (none completes here).
 namespace Unibill;
 
-public class PurchaseEvent
-{
-	public PurchasableItem PurchasedItem { get; private set; }
-
-	public PurchaseEvent(PurchasableItem pItem)
-	{
-		PurchasedItem = pItem;
-	}
-}
+public class PurchaseEvent { }

@@ -3,12 +3,10 @@ namespace Unibill;
 
 public class PurchaseFailedEvent
 {
-	public PurchasableItem PurchasedItem { get; private set; }
 	public PurchaseFailureReason Reason { get; private set; }
 
-	public PurchaseFailedEvent(PurchasableItem pItem, PurchaseFailureReason pReason)
+	public PurchaseFailedEvent(PurchaseFailureReason pReason)
 	{
-		PurchasedItem = pItem;
 		Reason = pReason;
 	}
 }

@@ -59,7 +59,7 @@ public static class Unibiller
 	public static void initiatePurchase(PurchasableItem item, string developerPayload)
 	{
 		Debug.Log("Unibiller: no store on this machine, " + (item == null ? "null" : item.Id) + " not bought");
-		onPurchaseFailed?.Invoke(new PurchaseFailedEvent(item, PurchaseFailureReason.BillerUnavailable));
+		onPurchaseFailed?.Invoke(new PurchaseFailedEvent(PurchaseFailureReason.BillerUnavailable));
 	}
 
 	public static void restoreTransactions()

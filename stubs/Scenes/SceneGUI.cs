@@ -73,7 +73,8 @@ public static class SceneGUI
 		Set(minimap, "markPlayer", Go("MarkPlayer", minimap.transform).transform);
 		Set(minimap, "markTombstone", Go("MarkTombstone", minimap.transform).transform);
 		Seqs(v, 1f, "SequenceCountDown");
-		Seqs(v, .3f, "SequenceIncreaseGold", "SequenceDecreaseGold", "SequenceIncreaseLives", "SequenceIncreaseFlags", "SequenceCat", "SequenceEnableFlagButton", "SequenceDissableFlagButton");
+		Counts(v, .3f, "SequenceIncreaseGold", "SequenceDecreaseGold");
+		Seqs(v, .3f, "SequenceIncreaseLives", "SequenceIncreaseFlags", "SequenceCat", "SequenceEnableFlagButton", "SequenceDissableFlagButton");
 
 		v = V<ViewGamePause>(root);
 		Put(v, typeof(DefaultButton), "ButtonResume", "ButtonRestart", "ButtonLevelSelect", "ButtonSwagStore");
@@ -112,6 +113,7 @@ public static class SceneGUI
 		Put(v, typeof(DefaultButton), "ButtonBack", "ButtonGoldStep1", "ButtonGoldStep2", "ButtonGoldStep3");
 		Tick(v, "TextGoldOwned");
 		Put(v, typeof(tk2dTextMesh), "TextGoldStep1Amount", "TextGoldStep1Cost", "TextGoldStep2Amount", "TextGoldStep2Cost", "TextGoldStep3Amount", "TextGoldStep3Cost");
+		Counts(v, .25f, "SequenceIncreaseGold");
 		AskBuy<ViewAskBuyLives>(root, "Life", "Lives");
 		AskBuy<ViewAskBuyFlags>(root, "Flag", "Flags");
 
@@ -124,7 +126,8 @@ public static class SceneGUI
 		Put(v, typeof(InputListener), "ButtonGold", "ButtonWatchAd", "FUSKLeft", "FUSKRight", "ButtonBackground");
 		Put(v, typeof(MeshRenderer), "IconNext", "IconCake", "IconHome");
 		Tick(v, "TextGold");
-		Seqs(v, .25f, "SequenceIncreaseGold", "SequenceDecreaseGold", "SequenceShowLeft", "SequenceHideLeft", "SequenceShowRight", "SequenceHideRight");
+		Counts(v, .25f, "SequenceIncreaseGold", "SequenceDecreaseGold");
+		Seqs(v, .25f, "SequenceShowLeft", "SequenceHideLeft", "SequenceShowRight", "SequenceHideRight");
 		Transform panel = Go("SwipeContainer", v).transform;
 		List<SwagItem> items = GameAssets.swagInventory.items;
 		for (int i = 0; i < items.Count; i++)
@@ -174,7 +177,8 @@ public static class SceneGUI
 		Tick(v, "Text" + pWhat + "Max");
 		Go("AnimationInLoop", v, typeof(Animator), typeof(AnimatorStatePlayer)).GetComponent<AnimatorStatePlayer>().animationStateName = "InLoop";
 		Set(v.GetComponent<T>(), "animationMaxedLoop", "MaxedLoop");
-		Seqs(v, .5f, "SequenceAdLoop", "SequenceJuice");
+		Seqs(v, .5f, "SequenceAdLoop");
+		Counts(v, .5f, "SequenceJuice");
 	}
 
 	static Transform V<T>(Transform pRoot, bool pTransitions = true) where T : View
@@ -218,6 +222,13 @@ public static class SceneGUI
 	{
 		foreach (string name in pNames)
 			Add<SequencePlayer>(name, Folder(pView)).sequence.length = pLength;
+	}
+
+	static void Counts(Transform pView, float pLength, params string[] pNames)
+	{
+		Seqs(pView, pLength, pNames);
+		foreach (string name in pNames)
+			Folder(pView).Find(name).GetComponent<SequencePlayer>().ticking = pView.GetComponentsInChildren<TickingTk2dText>(true);
 	}
 
 	static void Images(Transform pView, string pName, int pCount)

@@ -1,10 +1,5 @@
-// Stand-in for UnityEngine.AnimationCurve and Keyframe: a Hermite curve through keys, clamped outside them.
+// Stand-in for UnityEngine.AnimationCurve: a Hermite curve through keys, clamped outside them.
 namespace UnityEngine;
-public struct Keyframe
-{
-	public float time, value, inTangent, outTangent;
-	public Keyframe(float time, float value) { this.time = time; this.value = value; inTangent = outTangent = 0; }
-}
 public class AnimationCurve
 {
 	public Keyframe[] keys;
@@ -14,7 +9,6 @@ public class AnimationCurve
 		float s = (valueEnd - valueStart) / (timeEnd - timeStart);
 		return new AnimationCurve(new Keyframe(timeStart, valueStart) { outTangent = s, inTangent = s }, new Keyframe(timeEnd, valueEnd) { outTangent = s, inTangent = s });
 	}
-	public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd) => new(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
 	public float Evaluate(float time)
 	{
 		if (keys.Length == 0) return 0;

@@ -3,9 +3,7 @@ namespace UnityEngine;
 public class Animator : Behaviour
 {
 	public string currentState { get; private set; }
-	public float speed { get; set; } = 1;
-	public void CrossFade(string stateName, float transitionDuration, int layer = -1, float normalizedTime = float.NegativeInfinity) => currentState = stateName;
+	public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) => currentState = stateName;
 	public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) => currentState = stateName;
 	public void Rebind() => currentState = null;
 }
-public struct AnimatorStateInfo { }

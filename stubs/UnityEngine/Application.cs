@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.Application: a player on Linux; OpenURL logs the address; network reachability is a setting.
 namespace UnityEngine;
 public enum RuntimePlatform { LinuxPlayer, PS4 }
-public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 public static class Application
 {
 	public static bool isPlaying => true;

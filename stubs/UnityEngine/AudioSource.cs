@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.AudioSource and AudioListener: a source "plays" its clip for the clip's length as frames pass; no sound.
+// Stand-in for UnityEngine.AudioSource: a source "plays" its clip for the clip's length as frames pass; no sound.
 namespace UnityEngine;
 public class AudioSource : Behaviour
 {
@@ -27,11 +27,6 @@ public class AudioSource : Behaviour
 		paused = playing;
 		playing = false;
 	}
-	public void UnPause()
-	{
-		playing |= paused;
-		paused = false;
-	}
 	public void Stop()
 	{
 		playing = paused = false;
@@ -50,4 +45,3 @@ public class AudioSource : Behaviour
 		else Stop();
 	}
 }
-public class AudioListener : Behaviour { }

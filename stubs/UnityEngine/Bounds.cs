@@ -8,5 +8,4 @@ public struct Bounds
 	public Vector3 extents => size * 0.5f;
 	public Vector3 min => center - extents;
 	public Vector3 max => center + extents;
-	public bool Contains(Vector3 point) => point.x >= min.x && point.x <= max.x && point.y >= min.y && point.y <= max.y && point.z >= min.z && point.z <= max.z;
 }

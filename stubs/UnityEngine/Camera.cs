@@ -1,9 +1,7 @@
 // Stand-in for UnityEngine.Camera: an orthographic camera with viewport/world/screen conversions; nothing is drawn.
-using System;
 namespace UnityEngine;
 public class Camera : Behaviour
 {
-	public static Camera main => Array.Find(FindObjectsOfType<Camera>(), c => c.enabled && c.CompareTag("MainCamera"));
 	public bool orthographic => true;
 	public float orthographicSize { get; set; } = 5;
 	public float aspect => (float)Screen.width / Screen.height;
@@ -14,9 +12,4 @@ public class Camera : Behaviour
 	}
 	public Vector3 ViewportToWorldPoint(Vector3 position) => transform.position + transform.rotation * new Vector3((position.x - 0.5f) * 2 * orthographicSize * aspect, (position.y - 0.5f) * 2 * orthographicSize, position.z);
 	public Vector3 ScreenToWorldPoint(Vector3 position) => ViewportToWorldPoint(new Vector3(position.x / Screen.width, position.y / Screen.height, position.z));
-	public Vector3 WorldToScreenPoint(Vector3 position)
-	{
-		var v = WorldToViewportPoint(position);
-		return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
-	}
 }

@@ -6,10 +6,9 @@ public class Component : Object
 	public GameObject gameObject => go;
 	public Transform transform => go.transform;
 	public override string name { get => go.name; set => go.name = value; }
-	public string tag { get => go.tag; set => go.tag = value; }
+	public string tag { set => go.tag = value; }
 	public bool CompareTag(string tag) => go.tag == tag;
 	public T GetComponent<T>() => go.GetComponent<T>();
-	public T[] GetComponents<T>() => go.GetComponents<T>();
 	public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
 	public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
 	public T GetComponentInParent<T>()

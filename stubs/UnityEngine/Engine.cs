@@ -15,7 +15,6 @@ public static class Engine
 	{
 		Time.deltaTime = deltaTime;
 		Time.time += deltaTime;
-		Time.frameCount++;
 		var all = Behaviours();
 		foreach (var m in all)
 			if (m.on && !m.started)
@@ -46,7 +45,7 @@ public static class Engine
 		defer = 0;
 		SceneManager.loaded.Clear();
 		SceneManager.active = null;
-		Time.time = Time.deltaTime = Time.frameCount = 0;
+		Time.time = Time.deltaTime = 0;
 		Input.Clear();
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		PlayerPrefs.Reload();

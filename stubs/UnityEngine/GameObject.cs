@@ -31,7 +31,6 @@ public sealed class GameObject : Object
 		act = value;
 		Engine.RefreshTree(this);
 	}
-	public bool CompareTag(string tag) => this.tag == tag;
 	public static GameObject FindGameObjectWithTag(string tag) => Engine.objects.Find(g => g.tag == tag && g.activeInHierarchy);
 	internal Component Attach(Type t)
 	{
@@ -51,8 +50,8 @@ public sealed class GameObject : Object
 	}
 	public T GetComponent<T>() => comps.OfType<T>().FirstOrDefault();
 	public T[] GetComponents<T>() => comps.OfType<T>().ToArray();
-	public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-	public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+	public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+	public T[] GetComponentsInChildren<T>(bool includeInactive)
 	{
 		var r = new List<T>();
 		Collect(r, includeInactive);

@@ -5,7 +5,6 @@ public struct LayerMask
 {
 	static readonly Dictionary<string, int> layers = new() { ["Default"] = 0, ["Debris"] = 8, ["Ground"] = 9, ["Player"] = 10 };
 	public int value { get; set; }
-	public static implicit operator int(LayerMask mask) => mask.value;
 	public static implicit operator LayerMask(int intVal) => new LayerMask { value = intVal };
 	public static int NameToLayer(string layerName) => layers.TryGetValue(layerName, out var l) ? l : -1;
 	public static int GetMask(params string[] layerNames)

@@ -8,25 +8,17 @@ public static class Mathf
 	public static float Cos(float f) => MathF.Cos(f);
 	internal static float Sqrt(float f) => MathF.Sqrt(f);
 	public static float Abs(float f) => Math.Abs(f);
-	public static int Abs(int value) => Math.Abs(value);
 	public static float Max(float a, float b) => a > b ? a : b;
 	public static int Max(int a, int b) => a > b ? a : b;
 	public static float Min(float a, float b) => a < b ? a : b;
 	public static int Min(int a, int b) => a < b ? a : b;
 	public static float Sign(float f) => f >= 0 ? 1 : -1;
-	public static float Floor(float f) => MathF.Floor(f);
-	public static int FloorToInt(float f) => (int)MathF.Floor(f);
 	public static int CeilToInt(float f) => (int)MathF.Ceiling(f);
 	public static int RoundToInt(float f) => (int)MathF.Round(f);
 	public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
-	public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
 	public static float Clamp01(float value) => Clamp(value, 0, 1);
 	public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-	public static float LerpUnclamped(float a, float b, float t) => a + (b - a) * t;
 	public static float InverseLerp(float a, float b, float value) => a != b ? Clamp01((value - a) / (b - a)) : 0;
-	public static float Repeat(float t, float length) => Clamp(t - MathF.Floor(t / length) * length, 0, length);
-	public static float PingPong(float t, float length) => length - Abs(Repeat(t, length * 2) - length);
-	public static bool Approximately(float a, float b) => Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), float.Epsilon * 8);
 	public static float MoveTowards(float current, float target, float maxDelta) => Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
 	public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
 	{

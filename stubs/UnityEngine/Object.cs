@@ -16,7 +16,6 @@ public class Object
 	public static implicit operator bool(Object o) => !(o is null || o.destroyed);
 	public override bool Equals(object o) => ReferenceEquals(this, o);
 	public override int GetHashCode() => id;
-	public override string ToString() => $"{name} ({GetType().Name})";
 	public static void Destroy(Object obj)
 	{
 		if (obj is GameObject g) Engine.Kill(g);

@@ -2,7 +2,7 @@
 namespace UnityEngine;
 public static class Physics2D
 {
-	public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = -1)
+	public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
 	{
 		var d = direction.normalized;
 		var hit = new RaycastHit2D();

@@ -39,11 +39,6 @@ public static class PlayerPrefs
 		D.Remove(key);
 		Save();
 	}
-	public static void DeleteAll()
-	{
-		D.Clear();
-		Save();
-	}
 	static void Set(string key, object value)
 	{
 		D[key] = value;

@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine.Quaternion: rotations, with Unity's Euler order (z, then x, then y) in degrees.
-using System;
 namespace UnityEngine;
 public struct Quaternion
 {
@@ -10,16 +9,6 @@ public struct Quaternion
 	{
 		float h = Mathf.PI / 360;
 		return new Quaternion(0, Mathf.Sin(y * h), 0, Mathf.Cos(y * h)) * new Quaternion(Mathf.Sin(x * h), 0, 0, Mathf.Cos(x * h)) * new Quaternion(0, 0, Mathf.Sin(z * h), Mathf.Cos(z * h));
-	}
-	public Vector3 eulerAngles
-	{
-		get
-		{
-			float d = 180 / Mathf.PI;
-			return new Vector3(Mathf.Repeat(MathF.Asin(Mathf.Clamp(2 * (w * x - y * z), -1, 1)) * d, 360),
-				Mathf.Repeat(MathF.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y)) * d, 360),
-				Mathf.Repeat(MathF.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z)) * d, 360));
-		}
 	}
 	internal static Quaternion Inverse(Quaternion q) => new(-q.x, -q.y, -q.z, q.w);
 	public static Quaternion operator *(Quaternion a, Quaternion b) => new(
@@ -32,5 +21,4 @@ public struct Quaternion
 		float tx = 2 * (q.y * v.z - q.z * v.y), ty = 2 * (q.z * v.x - q.x * v.z), tz = 2 * (q.x * v.y - q.y * v.x);
 		return new Vector3(v.x + q.w * tx + q.y * tz - q.z * ty, v.y + q.w * ty + q.z * tx - q.x * tz, v.z + q.w * tz + q.x * ty - q.y * tx);
 	}
-	public override string ToString() => $"({x:F5}, {y:F5}, {z:F5}, {w:F5})";
 }

@@ -6,5 +6,4 @@ public struct RaycastHit2D
 	public Vector2 point { get; internal set; }
 	public float distance { get; internal set; }
 	public Transform transform => collider?.transform;
-	public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
 }

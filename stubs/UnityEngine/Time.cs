@@ -4,7 +4,4 @@ public static class Time
 {
 	public static float time { get; internal set; }
 	public static float deltaTime { get; internal set; }
-	public static float fixedDeltaTime => deltaTime;
-	public static int frameCount { get; internal set; }
-	public static float unscaledTime => time;
 }

@@ -19,8 +19,7 @@ public class Transform : Component, IEnumerable
 		get => par is null ? localRotation : par.rotation * localRotation;
 		set => localRotation = par is null ? value : Quaternion.Inverse(par.rotation) * value;
 	}
-	public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value.x, value.y, value.z); }
-	public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value.x, value.y, value.z); }
+	public Vector3 localEulerAngles { set => localRotation = Quaternion.Euler(value.x, value.y, value.z); }
 	internal Vector3 lossyScale => par is null ? localScale : Vector3.Scale(par.lossyScale, localScale);
 	public Transform parent { get => par; set => SetParent(value); }
 	public Transform root => par is null ? this : par.root;

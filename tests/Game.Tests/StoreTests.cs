@@ -49,6 +49,11 @@ public class StoreTests : LevelFlow
 		Start(1);
 		Run("tap ButtonLives");
 		ViewAskBuyLives ask = WaitShown<ViewAskBuyLives>();
+		GameHost.Wait(1f);
+		Assert.Equal(("3", "3"), (ask.textLivesCurrent.text.text, ask.textLivesMax.text.text));
+		ask.sequenceJuice.Play();
+		WaitUntil(() => !ask.sequenceJuice.isPlaying);
+		Assert.Equal(("5", "5"), (ask.textLivesCurrent.text.text, ask.textLivesMax.text.text));
 		Assert.Equal("$1.99", ask.textMaxLivesCost.text);
 		Assert.Equal("+" + design.livesPerBoughtTier, ask.textIncreaseNumber.text);
 		Buy<StateAskBuyLives>("ButtonBuy");

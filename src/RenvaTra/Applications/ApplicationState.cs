@@ -11,7 +11,6 @@ namespace RenvaTra.Applications
 	public class ApplicationState
 	{
 		protected ApplicationSession session;
-
 		private ApplicationStateRunner runner;
 
 		internal void Attach(ApplicationStateRunner pRunner, ApplicationSession pSession)
@@ -65,11 +64,8 @@ namespace RenvaTra.Applications
 			Component found;
 			if (!runner.loaded.TryGetValue(pSceneName, out found) || found == null || !SceneManager.IsLoaded(pSceneName))
 			{
-				if (SceneManager.GetRootObjects(pSceneName).Length == 0)
-				{
-					SceneManager.LoadScene(pSceneName, pAdditive ? LoadSceneMode.Additive : LoadSceneMode.Single);
-					yield return null;
-				}
+				SceneManager.LoadScene(pSceneName, pAdditive ? LoadSceneMode.Additive : LoadSceneMode.Single);
+				yield return null;
 				found = null;
 				foreach (GameObject root in SceneManager.GetRootObjects(pSceneName))
 				{

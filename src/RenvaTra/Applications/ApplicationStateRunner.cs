@@ -12,9 +12,7 @@ namespace RenvaTra.Applications
 		public ApplicationState current { get; private set; }
 
 		internal Dictionary<string, Component> loaded = new Dictionary<string, Component>();
-
 		private ApplicationSession session;
-
 		private ApplicationState pending;
 
 		private Stack<IEnumerator> preload = new Stack<IEnumerator>();
@@ -39,10 +37,7 @@ namespace RenvaTra.Applications
 				ApplicationState old = current;
 				current = pending;
 				pending = null;
-				if (old != null)
-				{
-					old.End();
-				}
+				old?.End();
 				current.Begin();
 			}
 			if (pending == null)

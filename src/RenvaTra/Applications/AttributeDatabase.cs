@@ -27,16 +27,13 @@ namespace RenvaTra.Applications
 		{
 			foreach (ScriptableObject attribute in attributes)
 			{
-				if (attribute is PRScriptableObject)
+				(attribute as PRScriptableObject)?.OnValidation(p =>
 				{
-					(attribute as PRScriptableObject).OnValidation(p =>
+					if (!p.success)
 					{
-						if (!p.success)
-						{
-							Debug.LogWarning(string.Format("{0}: {1}", attribute.name, p.message));
-						}
-					});
-				}
+						Debug.LogWarning(string.Format("{0}: {1}", attribute.name, p.message));
+					}
+				});
 			}
 		}
 	}

@@ -2,9 +2,7 @@ namespace RenvaTra.ChainReactions
 {
 	public class ChainReactionDelayEvent : ChainReactionEvent
 	{
-		private float duration;
-
-		private float elapsed;
+		private float duration, elapsed;
 
 		public ChainReactionDelayEvent(float pDuration)
 		{

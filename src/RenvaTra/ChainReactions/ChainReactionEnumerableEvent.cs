@@ -8,7 +8,6 @@ namespace RenvaTra.ChainReactions
 	public class ChainReactionEnumerableEvent : ChainReactionEvent
 	{
 		private IEnumerable enumerable;
-
 		private IEnumerator enumerator;
 
 		public ChainReactionEnumerableEvent(IEnumerable pEnumerable)

@@ -7,16 +7,9 @@ namespace RenvaTra.ChainReactions
 	/// </summary>
 	public class ChainReactionLerpEvent<T> : ChainReactionEvent
 	{
-		private T from;
-
-		private T to;
-
-		private float duration;
-
-		private float elapsed;
-
+		private T from, to;
+		private float duration, elapsed;
 		private Func<T, T, float, T> lerp;
-
 		private Action<T> onValue;
 
 		public ChainReactionLerpEvent(T pFrom, T pTo, float pDuration, Func<T, T, float, T> pLerp, Action<T> pOnValue)
@@ -31,7 +24,7 @@ namespace RenvaTra.ChainReactions
 		public override bool Step(float pDeltaTime)
 		{
 			elapsed += pDeltaTime;
-			float t = duration > 0f ? Math.Min(elapsed / duration, 1f) : 1f;
+			float t = elapsed >= duration ? 1f : elapsed / duration;
 			onValue(lerp(from, to, t));
 			return t >= 1f;
 		}

@@ -4,8 +4,6 @@ namespace RenvaTra.Globalization
 	{
 		public string key { get; private set; }
 
-		public string text { get { return "<" + key + ">"; } }
-
 		public ChevronToken(string pKey)
 		{
 			key = pKey;

@@ -15,7 +15,7 @@ namespace RenvaTra.Globalization
 		{
 			List<ITokenPrimitive> tokens = new List<ITokenPrimitive>();
 			int start = 0;
-			while (pText != null && start < pText.Length)
+			while (start < pText.Length)
 			{
 				int open = pText.IndexOf('<', start);
 				int close = open < 0 ? -1 : pText.IndexOf('>', open);
@@ -39,7 +39,7 @@ namespace RenvaTra.Globalization
 			StringBuilder result = new StringBuilder();
 			foreach (ITokenPrimitive token in pTokens)
 			{
-				result.Append(token is IChevronToken ? onChevronToken(token as IChevronToken) : token.text);
+				result.Append(token is IChevronToken ? onChevronToken(token as IChevronToken) : (token as TextToken).text);
 			}
 			return result.ToString();
 		}

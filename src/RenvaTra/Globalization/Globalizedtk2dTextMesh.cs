@@ -8,16 +8,12 @@ namespace RenvaTra.Globalization
 	public class Globalizedtk2dTextMesh : MonoBehaviour, ILanguageContextReciever
 	{
 		public string key;
-
 		[SerializeField]
 		private StringDatabase database;
 
 		private void OnEnable()
 		{
-			if (database != null)
-			{
-				ApplyAllContexts();
-			}
+			ApplyAllContexts();
 		}
 
 		public void SetLanguageDatabase(StringDatabase pDatabase)

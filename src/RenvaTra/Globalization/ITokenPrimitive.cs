@@ -2,6 +2,5 @@ namespace RenvaTra.Globalization
 {
 	public interface ITokenPrimitive
 	{
-		string text { get; }
 	}
 }

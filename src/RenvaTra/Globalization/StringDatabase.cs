@@ -21,8 +21,7 @@ namespace RenvaTra.Globalization
 
 		public string GetFirstMatch(string pKey, string pLanguage)
 		{
-			Entry match = entries.Find(p => p.key == pKey && p.language == pLanguage);
-			return match == null ? null : match.text;
+			return entries.Find(p => p.key == pKey && p.language == pLanguage)?.text;
 		}
 	}
 }

@@ -7,15 +7,7 @@ namespace RenvaTra.InCommon
 	{
 		public static List<T> FindAll<T>(IList<T> pList, Predicate<T> pMatch)
 		{
-			List<T> found = new List<T>();
-			foreach (T item in pList)
-			{
-				if (pMatch(item))
-				{
-					found.Add(item);
-				}
-			}
-			return found;
+			return new List<T>(pList).FindAll(pMatch);
 		}
 
 		public static T Random<T>(this IList<T> pList)

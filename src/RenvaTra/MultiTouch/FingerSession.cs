@@ -16,7 +16,7 @@ namespace RenvaTra.MultiTouch
 			fingerPosition = pPosition;
 		}
 
-		public virtual Vector2 GetPosition()
+		public Vector2 GetPosition()
 		{
 			return fingerPosition;
 		}

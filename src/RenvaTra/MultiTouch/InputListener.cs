@@ -24,20 +24,5 @@ namespace RenvaTra.MultiTouch
 		{
 			onReleaseInside?.Invoke(pSession);
 		}
-
-		public void ReleaseOutside(FingerSession pSession)
-		{
-			onReleaseOutside?.Invoke(pSession);
-		}
-
-		public void SlideIn(FingerSession pSession)
-		{
-			onSlideIn?.Invoke(pSession);
-		}
-
-		public void SlideOut(FingerSession pSession)
-		{
-			onSlideOut?.Invoke(pSession);
-		}
 	}
 }

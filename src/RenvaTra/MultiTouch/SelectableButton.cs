@@ -1,5 +1,3 @@
-using System;
-
 namespace RenvaTra.MultiTouch
 {
 	/// <summary>
@@ -17,18 +15,11 @@ namespace RenvaTra.MultiTouch
 		public SelectableButton left;
 		public SelectableButton right;
 
-		public Action onSelected;
-
 		public bool selected { get; protected set; }
 
 		public virtual void Select(SelectableButton pFrom, Direction pDirection)
 		{
-			if (pFrom != null)
-			{
-				pFrom.selected = false;
-			}
 			selected = true;
-			onSelected?.Invoke();
 		}
 	}
 }

@@ -8,7 +8,6 @@ namespace RenvaTra.Privacy
 	public class PrivacyHandler : MonoBehaviour
 	{
 		public static PrivacyEvent OnPrivacyUpdated = new PrivacyEvent();
-
 		public SectionDatabase database;
 
 		public void SetSectionState(SectionType pType, PrivacyState pState)

@@ -9,7 +9,6 @@ namespace RenvaTra.Privacy
 	public class Section
 	{
 		public SectionType type;
-
 		public PrivacyState state;
 
 		public bool IsApproved { get { return state == PrivacyState.APPROVE; } }

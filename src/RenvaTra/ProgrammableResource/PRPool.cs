@@ -8,12 +8,11 @@ namespace RenvaTra.ProgrammableResource
 	public class PRPool<T> : MonoBehaviour where T : Component
 	{
 		public T prefab;
-
 		public int size;
 
 		public PoolHome poolHome = new PoolHome();
 
-		protected virtual void Awake()
+		private void Awake()
 		{
 			BeforePoolCreated();
 			for (int i = 0; i < size; i++)

@@ -9,24 +9,24 @@ namespace RenvaTra.Signals
 	/// </summary>
 	public class SignalObject : ScriptableObject
 	{
-		private List<KeyValuePair<Action<SignalObject>, string>> listeners = new List<KeyValuePair<Action<SignalObject>, string>>();
+		private List<(Action<SignalObject> action, string group)> listeners = new List<(Action<SignalObject>, string)>();
 
 		public void AddListener(Action<SignalObject> pListener, string pGroup)
 		{
-			listeners.Add(new KeyValuePair<Action<SignalObject>, string>(pListener, pGroup));
+			listeners.Add((pListener, pGroup));
 		}
 
 		public void Invoke()
 		{
-			foreach (KeyValuePair<Action<SignalObject>, string> listener in listeners.ToArray())
+			foreach (var listener in listeners.ToArray())
 			{
-				listener.Key(this);
+				listener.action(this);
 			}
 		}
 
 		public void ClearListeners(string pGroup)
 		{
-			listeners.RemoveAll(p => p.Value == pGroup);
+			listeners.RemoveAll(p => p.group == pGroup);
 		}
 
 		public void ClearAllListeners()

@@ -10,18 +10,13 @@ namespace RenvaTra.Signals
 	{
 		[SerializeField]
 		protected Animator animator;
-
 		[SerializeField]
 		protected string startState;
-
 		[SerializeField]
 		private string[] offsetStates = new string[0];
-
 		[SerializeField]
 		private int[] offsetBeats = new int[0];
-
 		protected bool activated;
-
 		protected int waitBeats;
 
 		public void Activate()

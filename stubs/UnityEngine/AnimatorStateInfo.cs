@@ -1,0 +1,3 @@
+// Stand-in for UnityEngine.AnimatorStateInfo: no state information is kept here.
+namespace UnityEngine;
+public struct AnimatorStateInfo { }

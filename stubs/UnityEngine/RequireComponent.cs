@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.RequireComponent: AddComponent adds the required component first.
+using System;
+namespace UnityEngine;
+public class RequireComponent : Attribute
+{
+	public Type m_Type0;
+	public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+}
