@@ -17,9 +17,15 @@ public class Checkpoint : MonoBehaviour
 		UpdateState();
 	}
 
+	/// <summary>
+	/// A checkpoint unlocked by a tier bought during the level shows at once.
+	/// </summary>
 	public void UpdateState()
 	{
+		bool wasLocked = Locked;
 		Locked = UnibillUtility.OwnedFlagTiers() < requiredFlagTier;
+		if(wasLocked && !Locked)
+			gameObject.SetActive(true);
 	}
 
 	public void FakeReach(Player pPlayer)

@@ -14,7 +14,6 @@ public class EnvironmentMeshCycler : TickReceiverBase
 
 	public override void Reset()
 	{
-		currentIndex = startIndex;
 		SetMesh(startIndex);
 	}
 

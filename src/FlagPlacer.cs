@@ -15,7 +15,7 @@ public class FlagPlacer : MonoBehaviour
 
 	public void SetGround(Transform pGround)
 	{
-		bool canPlace = pGround != null && pGround.GetComponentInParent<PlatformMoving>() == null && pGround.GetComponentInParent<PlatformMovingTriggered>() == null;
+		bool canPlace = pGround != null && pGround.GetComponentInParent<PlatformMoving>() == null;
 		if(canPlace != placing)
 		{
 			placing = canPlace;

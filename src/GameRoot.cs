@@ -44,10 +44,10 @@ public class GameRoot : MonoBehaviour
 
 	public void AlignMatches()
 	{
-		foreach(MatchViewportPosition match in new[] {matchLifeEffectWithCurrentCheckpoint, matchFireballLargeSpawn, matchFireballLargeDespawn, matchLowerLeftScreenCorner})
-		{
-			match?.Align();
-		}
+		matchLifeEffectWithCurrentCheckpoint?.Align();
+		matchFireballLargeSpawn?.Align();
+		matchFireballLargeDespawn?.Align();
+		matchLowerLeftScreenCorner?.Align();
 	}
 
 	public void ClearMatches()

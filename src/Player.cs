@@ -12,6 +12,7 @@ public class Player : MonoBehaviour
 {
 	private const float SKIN = 0.5f;
 	private const float GROUND_DISTANCE = 0.1f;
+	private const float STRIDE = 2f;
 	public Checkpoint currentCheckpoint;
 	public Transform cameraTarget;
 	public float deathAnimationDuration;
@@ -40,8 +41,8 @@ public class Player : MonoBehaviour
 	private Checkpoint startPoint;
 	private PlayerInput input;
 	private SheTimeProvider time;
-	private bool physics, active, paused, dead, atGoal, wasGrounded;
-	private float velocityY, jumpStart;
+	private bool physics, active, paused, dead, atGoal, wasGrounded, leftFoot;
+	private float velocityY, jumpStart, stride;
 	private int actionCount;
 
 	public void Setup(Checkpoint pStartPoint, LevelObject pLevel, PlayerInput pInput)
@@ -148,6 +149,12 @@ public class Player : MonoBehaviour
 			if(atGoal || fingersMovement.Count > 0 || input.Run.IsPressed)
 			{
 				p.x += runSpeed * dt;
+				// The run animation's step events: a foot lands every STRIDE units run on the ground.
+				if(grounded && (stride += runSpeed * dt) >= STRIDE)
+				{
+					stride = 0f;
+					if(leftFoot = !leftFoot) footStepPlayer.LeftFootSFX(); else footStepPlayer.RightFootSFX();
+				}
 			}
 		}
 		p.y += velocityY * dt;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Random = UnityEngine.Random;
+using RenvaTra.InCommon;
 
 /// <summary>
 /// All swag items, the one equipped in each slot and the one being tried on in the store.
@@ -24,7 +24,7 @@ public class SwagInventory : ScriptableObject
 	public SwagItem GetRandomItem(SwagItem.Availability pAvailability, SwagItem[] pExclude)
 	{
 		SwagItem[] candidates = GetAll(pAvailability).Except(pExclude).ToArray();
-		return candidates.Length == 0 ? null : candidates[Random.Range(0, candidates.Length)];
+		return candidates.Length == 0 ? null : candidates.Random();
 	}
 
 	public SwagItem[] GetAllEquipment()

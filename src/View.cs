@@ -77,6 +77,11 @@ public class View : PVMonoBehaviour
 		OnViewDisabled();
 	}
 
+	protected GameObject Group(string pPath)
+	{
+		return GetElement<Transform>(pPath).gameObject;
+	}
+
 	private void Enter(State pState)
 	{
 		StopSequences();

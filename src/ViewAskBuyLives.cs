@@ -29,7 +29,7 @@ public class ViewAskBuyLives : View
 		textIncreaseNumber		= GetElement<tk2dTextMesh>("*/TextIncreaseNumber");
 		textShowIncreasedNumber	= GetElement<tk2dTextMesh>("*/TextShowIncreasedNumber");
 		animationInLoop			= GetElement<AnimatorStatePlayer>("*/AnimationInLoop");
-		groupBuyButton			= GetElement<Transform>("*/GroupBuyButton").gameObject;
+		groupBuyButton			= Group("*/GroupBuyButton");
 		sequenceAdLoop			= GetElement<SequencePlayer>("*/_Sequences/SequenceAdLoop");
 		sequenceJuice			= GetElement<SequencePlayer>("*/_Sequences/SequenceJuice");
 	}

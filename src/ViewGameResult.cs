@@ -63,9 +63,9 @@ public class ViewGameResult : View
 		buttonContinue 		= GetElement<DefaultButton>("*/ButtonContinue");
 		buttonTV 			= GetElement<DefaultButton>("*/ButtonTV");
 
-		inputBlocker 		= GetElement<Transform>("*/InputBlocker").gameObject;
-		adBonusContainer 	= GetElement<Transform>("*/AdBonusContainer").gameObject;
-		groupNewVideo 		= GetElement<Transform>("*/GroupNewVideo").gameObject;
+		inputBlocker 		= Group("*/InputBlocker");
+		adBonusContainer 	= Group("*/AdBonusContainer");
+		groupNewVideo 		= Group("*/GroupNewVideo");
 
 		dialogueText 		= GetElement<Globalizedtk2dTextMesh>("*/TextDialogue");
 		tvText 				= GetElement<Globalizedtk2dTextMesh>("*/TextTV");

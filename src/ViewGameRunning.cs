@@ -93,11 +93,6 @@ public class ViewGameRunning : View
 		lowerLeftScreenCornerOrigo 	= GetElement<Transform>("*/LowerLeftScreenCornerOrigo");
 	}
 
-	private GameObject Group(string pPath)
-	{
-		return GetElement<Transform>(pPath).gameObject;
-	}
-
 	private void Swap(SequencePlayer pStop, SequencePlayer pPlay)
 	{
 		pStop.Stop();

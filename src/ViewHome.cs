@@ -19,7 +19,7 @@ public class ViewHome : View
 		buttonBuyMusic		= GetElement<DefaultButton>("*/ButtonBuyMusic");
 		buttonWatchMax		= GetElement<DefaultButton>("*/ButtonWatchMax");
 		textDeathCounter	= GetElement<tk2dTextMesh>("*/TextDeathCounter");
-		groupNewVideo		= GetElement<Transform>("*/GroupNewVideo").gameObject;
+		groupNewVideo		= Group("*/GroupNewVideo");
 		watchMaxImages		= GetElement<ImageSwitcher>("*/WatchMaxImages");
 		cursorStartLocation	= GetElement<Transform>("*/CursorStartLocation");
 	}

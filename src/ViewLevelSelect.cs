@@ -25,8 +25,8 @@ public class ViewLevelSelect : View
 		buttonArrayLevels		= GetComponentsInChildren<LevelSelectButton>(true);
 		buttonOneLifeChallenge	= GetElement<DefaultButton>("*/ButtonOneLifeChallenge");
 		buttonTimeAttack		= GetElement<DefaultButton>("*/ButtonTimeAttack");
-		foreshadowingOneLifeChallenge	= GetElement<Transform>("*/ForeshadowingOneLifeChallenge").gameObject;
-		foreshadowingTimeAttack			= GetElement<Transform>("*/ForeshadowingTimeAttack").gameObject;
+		foreshadowingOneLifeChallenge	= Group("*/ForeshadowingOneLifeChallenge");
+		foreshadowingTimeAttack			= Group("*/ForeshadowingTimeAttack");
 		textOneLifeChallenge				= GetElement<tk2dTextMesh>("*/TextOneLifeChallenge");
 		textForeshadowingOneLifeChallenge	= GetElement<tk2dTextMesh>("*/TextForeshadowingOneLifeChallenge");
 		textTimeAttack						= GetElement<tk2dTextMesh>("*/TextTimeAttack");

@@ -53,7 +53,6 @@ public static class Unibiller
 	public static void SetOwnedForTest(string id, int count)
 	{
 		PlayerPrefs.SetInt("Purchases_" + id, count);
-		PlayerPrefs.Save();
 	}
 
 	public static void initiatePurchase(PurchasableItem item, string developerPayload)
@@ -70,6 +69,5 @@ public static class Unibiller
 	private static void SetBalance(string currencyId, decimal balance)
 	{
 		PlayerPrefs.SetString("Currency_" + currencyId, balance.ToString(CultureInfo.InvariantCulture));
-		PlayerPrefs.Save();
 	}
 }

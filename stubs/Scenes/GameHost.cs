@@ -49,31 +49,27 @@ public static class GameHost
 			return "";
 		string arg = parts.Length > 1 ? parts[1].Trim() : "";
 		FingerSession finger = new FingerSession(Vector2.zero);
+		InputListener button = null;
+		if (parts[0] is "tap" or "hold" or "release" && (button = Find(arg)) == null)
+			return "no button " + arg;
 		switch (parts[0])
 		{
 			case "wait": Wait(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture)); break;
 			case "tap":
-				InputListener button = Find(arg);
-				if (button == null)
-					return "no button " + arg;
 				button.PressInside(finger);
 				Frames(1);
 				Lift(finger);
 				Frames(1);
 				break;
 			case "hold":
-				if (Find(arg) == null)
-					return "no button " + arg;
-				Find(arg).PressInside(held[arg] = finger);
+				button.PressInside(held[arg] = finger);
 				Frames(1);
 				break;
 			case "release":
-				if (Find(arg) == null)
-					return "no button " + arg;
 				if (held.Remove(arg, out FingerSession down))
 					Lift(down);
 				else
-					Find(arg).ReleaseInside(finger);
+					button.ReleaseInside(finger);
 				Frames(1);
 				break;
 			case "key": Input.PressKey(Key(arg)); Frames(1); Input.ReleaseKey(Key(arg)); Frames(1); break;

@@ -63,9 +63,9 @@ public static class SceneGUI
 		foreach (Transform group in v)
 			if (group.name.StartsWith("Group") && group.name != "GroupPlaceFlag")
 				group.gameObject.SetActive(false);
-		Point(v, "LargeFireballSpawnPoint", 9.5f, 0);
-		Point(v, "LargeFireballDespawnOrigo", -9.5f, 0);
-		Point(v, "LowerLeftScreenCornerOrigo", -8.9f, -5);
+		Point("LargeFireballSpawnPoint", v, 9.5f, 0);
+		Point("LargeFireballDespawnOrigo", v, -9.5f, 0);
+		Point("LowerLeftScreenCornerOrigo", v, -8.9f, -5);
 		Minimap minimap = Add<Minimap>("Minimap", v);
 		GameObject mark = Go("MarkCheckpoint", minimap.transform);
 		mark.SetActive(false);
@@ -193,11 +193,6 @@ public static class SceneGUI
 	{
 		foreach (string name in pNames)
 			Go(name, pView, pType == null ? Type.EmptyTypes : new[] { pType });
-	}
-
-	static void Point(Transform pView, string pName, float pX, float pY)
-	{
-		Go(pName, pView).transform.localPosition = new Vector3(pX, pY);
 	}
 
 	static void Tick(Transform pView, string pName)

@@ -49,13 +49,6 @@ public static class SceneGame
 		Set(tombstone, "hitLayers", (LayerMask)LayerMask.GetMask("Ground"));
 	}
 
-	static Transform Point(string pName, Transform pParent, float pX, float pY)
-	{
-		Transform point = Go(pName, pParent).transform;
-		point.localPosition = new Vector3(pX, pY);
-		return point;
-	}
-
 	/// <summary>A pool whose prefab is an inactive template with a trigger box, so its instances stay idle until fetched.</summary>
 	static P Pool<P, T>(Transform pParent, int pSize, float pSide) where P : PRPool<T> where T : Component
 	{

@@ -62,8 +62,7 @@ public static class SceneLevels
 			Set(Add<CopyTransform>("PlatformCopy", root), "source", platform.transform);
 			Set(Set(Add<SmoothFollowVerticalMovement>("PlatformFollower", root), "target", platform.transform), "smoothTime", .1f);
 			platform.gameObject.AddComponent<RelativePositionSource>().root = root;
-			Transform echo = Go("Backdrop", root).transform;
-			echo.localPosition = new Vector3(0f, 20f);
+			Transform echo = Point("Backdrop", root, 0f, 20f);
 			Set(Set(Add<RelativePositionReceiver>("PlatformEcho", echo), "root", echo), "source", platform.GetComponent<RelativePositionSource>());
 			Ground(22f, 40f);
 			Flag(26f, 0);

@@ -16,14 +16,12 @@ public static class Twitter
 	public static void LogIn(Action pOnSuccess, Action pOnFail)
 	{
 		PlayerPrefs.SetString(USER, "player");
-		PlayerPrefs.Save();
 		pOnSuccess();
 	}
 
 	public static void LogOut()
 	{
 		PlayerPrefs.DeleteKey(USER);
-		PlayerPrefs.Save();
 	}
 
 	public static void Post(string pText, Action<object> pOnSuccess, Action pOnFail)
@@ -34,7 +32,6 @@ public static class Twitter
 			return;
 		}
 		PlayerPrefs.SetString(TIMELINE, PlayerPrefs.HasKey(TIMELINE) ? PlayerPrefs.GetString(TIMELINE) + SEPARATOR + pText : pText);
-		PlayerPrefs.Save();
 		pOnSuccess(pText);
 	}
 

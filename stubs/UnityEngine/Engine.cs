@@ -55,7 +55,7 @@ public static class Engine
 		foreach (var m in Behaviours())
 			if (m.on) Send(m, "OnApplicationFocus", focus);
 	}
-	static MonoBehaviour[] Behaviours() => objects.ToArray().SelectMany(g => g.GetComponents<MonoBehaviour>()).ToArray();
+	static MonoBehaviour[] Behaviours() => objects.SelectMany(g => g.GetComponents<MonoBehaviour>()).ToArray();
 	internal static void Send(Object o, string name, params object[] args)
 	{
 		var t = o.GetType();

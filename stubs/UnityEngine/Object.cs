@@ -27,7 +27,7 @@ public class Object
 	public static T[] FindObjectsOfType<T>() where T : Object
 	{
 		var r = new List<T>();
-		foreach (var g in Engine.objects.ToArray())
+		foreach (var g in Engine.objects)
 			if (g.activeInHierarchy) r.AddRange(g.comps.Prepend<Object>(g).OfType<T>());
 		return r.ToArray();
 	}

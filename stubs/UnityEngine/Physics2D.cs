@@ -9,7 +9,8 @@ public static class Physics2D
 		foreach (var c in Object.FindObjectsOfType<BoxCollider2D>())
 		{
 			if (!c.enabled || (layerMask & 1 << c.gameObject.layer) == 0) continue;
-			Vector2 min = c.bounds.min, max = c.bounds.max;
+			var b = c.bounds;
+			Vector2 min = b.min, max = b.max;
 			if (origin.x > min.x && origin.x < max.x && origin.y > min.y && origin.y < max.y) continue;
 			float t0 = 0, t1 = distance;
 			if (Slab(origin.x, d.x, min.x, max.x, ref t0, ref t1) && Slab(origin.y, d.y, min.y, max.y, ref t0, ref t1) && t0 <= t1 && (hit.collider is null || t0 < hit.distance))

@@ -59,13 +59,13 @@ public class ComponentTests : GameTest
 	{
 		Play(1);
 		Transform player = root.player.transform;
+		AudioSource steps = root.player.footStepPlayer.GetComponent<AudioSource>();
 		Run("hold ButtonLeftScreen");
-		GameHost.Wait(.3f);
+		WaitUntil(() => steps.isPlaying, .5f);
 		Run("release ButtonLeftScreen");
 		float x = player.position.x;
 		GameHost.Wait(.3f);
 		Assert.True(x > 1 && player.position.x < x + .2f);
-		AudioSource steps = root.player.footStepPlayer.GetComponent<AudioSource>();
 		Assert.False(steps.isPlaying);
 		Run("key Space");
 		WaitUntil(() => steps.isPlaying, 3f);
@@ -103,6 +103,9 @@ public class ComponentTests : GameTest
 		}
 		Assert.Contains("On", states);
 		Assert.Contains("Off", states);
+		WaitUntil(() => Shown() == 1, 5f);
+		cycler.GetComponent<EnvironmentMeshCycler>().Reset();
+		Assert.Equal(0, Shown());
 	}
 
 	[Fact]

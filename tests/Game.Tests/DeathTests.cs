@@ -53,6 +53,6 @@ public class DeathTests : LevelTest
 		Run("tap ButtonLevelSelect");
 		WaitFor<StateLevelSelect>();
 		Assert.Empty(Tombstones.poolHome.inUse);
-		Assert.DoesNotContain(Tombstones.tombstones, p => p.gameObject.activeSelf);
+		Assert.DoesNotContain(Tombstones.tombstones, p => p == null || p.gameObject.activeSelf);
 	}
 }

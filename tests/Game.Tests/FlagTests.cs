@@ -49,4 +49,17 @@ public class FlagTests : LevelTest
 		Run("key F");
 		Assert.Equal((platform, 0f, 0), (player.lastGroundedTransform, player.transform.position.y, game.usedPoolFlags));
 	}
+
+	[Fact]
+	public void FlagTierBoughtMidLevelOpensItsCheckpoint()
+	{
+		Reboot(1);
+		Select("ButtonLevel2");
+		Run("tap ButtonFlags");
+		WaitShown<ViewAskBuyFlags>();
+		Unibiller.SetOwnedForTest("flags1", 1);
+		Run("tap ButtonBack");
+		WaitFor<StateGameRunning>();
+		Assert.True(Object.FindObjectOfType<LevelRoot>().checkpoints.Last().gameObject.activeInHierarchy);
+	}
 }

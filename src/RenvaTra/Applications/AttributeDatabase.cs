@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using RenvaTra.InCommon;
 using RenvaTra.ProgrammableResource;
 
 namespace RenvaTra.Applications
@@ -27,13 +28,7 @@ namespace RenvaTra.Applications
 		{
 			foreach (ScriptableObject attribute in attributes)
 			{
-				(attribute as PRScriptableObject)?.OnValidation(p =>
-				{
-					if (!p.success)
-					{
-						Debug.LogWarning(string.Format("{0}: {1}", attribute.name, p.message));
-					}
-				});
+				(attribute as PRScriptableObject)?.OnValidation(OperationResultMessage.LogFailure);
 			}
 		}
 	}

@@ -10,5 +10,13 @@ namespace RenvaTra.InCommon
 		public bool success;
 		public string message;
 		public Object source;
+
+		public static void LogFailure(OperationResultMessage pMessage)
+		{
+			if (!pMessage.success)
+			{
+				Debug.LogWarning(pMessage.source.name + ": " + pMessage.message);
+			}
+		}
 	}
 }

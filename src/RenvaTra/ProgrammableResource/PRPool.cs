@@ -40,6 +40,7 @@ namespace RenvaTra.ProgrammableResource
 		public void ReturnToPool(T pInstance)
 		{
 			poolHome.inUse.Remove(pInstance);
+			pInstance.transform.SetParent(transform);
 			OnReturnedToPool(pInstance);
 		}
 

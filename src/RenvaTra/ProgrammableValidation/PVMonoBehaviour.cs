@@ -8,18 +8,9 @@ namespace RenvaTra.ProgrammableValidation
 	/// </summary>
 	public class PVMonoBehaviour : MonoBehaviour
 	{
-		private OperationResultHandler resultHandler;
-
 		protected virtual void Awake()
 		{
-			resultHandler = p =>
-			{
-				if (!p.success)
-				{
-					Debug.LogWarning(string.Format("{0}: {1}", name, p.message));
-				}
-			};
-			OnValidation(resultHandler);
+			OnValidation(OperationResultMessage.LogFailure);
 		}
 
 		protected virtual void OnValidation(OperationResultHandler pResultHandler)
@@ -33,7 +24,7 @@ namespace RenvaTra.ProgrammableValidation
 
 		protected bool AssertTrue(bool pCondition, string pMessage)
 		{
-			resultHandler(new OperationResultMessage { success = pCondition, message = pMessage, source = this });
+			OperationResultMessage.LogFailure(new OperationResultMessage { success = pCondition, message = pMessage, source = this });
 			return pCondition;
 		}
 
