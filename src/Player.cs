@@ -186,7 +186,7 @@ public class Player : MonoBehaviour
 			atGoal = true;
 			onGoalEnter?.Invoke();
 		}
-		else if(pOther.GetComponent<StaticTrap>() || pOther.GetComponent<TrapSpikeball>() || pOther.GetComponent<Fireball>() || pOther.GetComponent<FireballLarge>())
+		else if(pOther.GetComponent<StaticTrap>() || pOther.GetComponent<Fireball>() || pOther.GetComponent<FireballLarge>())
 		{
 			Die();
 		}

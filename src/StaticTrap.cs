@@ -9,7 +9,7 @@ public class StaticTrap : MonoBehaviour
 	[SerializeField]
 	private Animator animator;
 
-	public void Reset()
+	public virtual void Reset()
 	{
 		if(animator != null)
 		{

@@ -1,9 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// A spike ball that circles its placed position on its own clock, which stands still while paused.
+/// A spike ball that circles its placed position on its own clock, which stands still while paused;
+/// as a static trap of its level it starts its circle over when the level resets.
 /// </summary>
-public class TrapSpikeball : MonoBehaviour
+public class TrapSpikeball : StaticTrap
 {
 	[SerializeField]
 	private float radius = 2f;
@@ -26,6 +27,12 @@ public class TrapSpikeball : MonoBehaviour
 	public void Resume()
 	{
 		paused = false;
+	}
+
+	public override void Reset()
+	{
+		base.Reset();
+		time = 0f;
 	}
 
 	void Update()
