@@ -34,4 +34,16 @@ public class PauseTests : LevelTest
 		Assert.Null(game);
 		Assert.False(session.sheTime.paused);
 	}
+
+	[Fact]
+	public void RestartStartsTheSpikeBallCircleOver()
+	{
+		Reboot(2);
+		Select("ButtonLevel3");
+		UnityEngine.Transform ball = UnityEngine.Object.FindObjectOfType<TrapSpikeball>().transform;
+		WaitUntil(() => ball.position.y > 4.3f);
+		Pause("key Escape");
+		Run("tap ButtonRestart");
+		WaitUntil(() => ball.position.x > 10.8f && ball.position.y < 3f, 1f);
+	}
 }
