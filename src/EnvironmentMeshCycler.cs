@@ -14,6 +14,7 @@ public class EnvironmentMeshCycler : TickReceiverBase
 
 	public override void Reset()
 	{
+		base.Reset();
 		SetMesh(startIndex);
 	}
 

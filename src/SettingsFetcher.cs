@@ -1,7 +1,8 @@
 using System.IO;
 
 /// <summary>
-/// The remote settings: lines of key=value read from a file; a missing file leaves them unfetched.
+/// The remote settings: lines of key=value read from a file; a missing file, or an index that is
+/// not a number, leaves them unfetched.
 /// </summary>
 public class SettingsFetcher
 {
@@ -22,7 +23,7 @@ public class SettingsFetcher
 			string value = line.Substring(split + 1).Trim();
 			switch(line.Substring(0, split).Trim())
 			{
-				case "watchMaxDieIndex":	watchMaxDieIndex = int.Parse(value); break;
+				case "watchMaxDieIndex":	if(!int.TryParse(value, out watchMaxDieIndex)) return; break;
 				case "watchMaxDieURL":		watchMaxDieURL = value; break;
 				case "musicStoreURL":		musicStoreURL = value; break;
 			}

@@ -1,4 +1,5 @@
-// Stands in for the Unibill billing SDK: "Gold" is a real ledger kept in PlayerPrefs; no store, so every purchase and restore answers unpaid.
+// Stands in for the Unibill billing SDK: "Gold" is a real ledger kept in PlayerPrefs; no store, so every purchase and restore answers unpaid
+// and nothing is owned unless a test's own call says so, in memory only.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -14,10 +15,13 @@ public static class Unibiller
 	public static event Action<PurchaseFailedEvent> onPurchaseFailed;
 	public static event Action<bool> onTransactionsRestored;
 
+	static readonly Dictionary<string, int> owned = new Dictionary<string, int>();
+
 	// Stand-in extra: the game hands in its catalogue where it starts.
 	public static void Initialise(List<PurchasableItem> pItems, List<VirtualCurrency> pCurrencies)
 	{
 		biller = new Biller(new InventoryDatabase(pItems.ToArray(), pCurrencies));
+		owned.Clear();
 	}
 
 	public static PurchasableItem GetPurchasableItemById(string id)
@@ -46,13 +50,13 @@ public static class Unibiller
 
 	public static int GetPurchaseCount(PurchasableItem item)
 	{
-		return PlayerPrefs.GetInt("Purchases_" + item.Id, 0);
+		return owned.GetValueOrDefault(item.Id);
 	}
 
 	// Stand-in extra: only a test may mark an item owned.
 	public static void SetOwnedForTest(string id, int count)
 	{
-		PlayerPrefs.SetInt("Purchases_" + id, count);
+		owned[id] = count;
 	}
 
 	public static void initiatePurchase(PurchasableItem item, string developerPayload)

@@ -1,5 +1,5 @@
 // Stand-in for the Unity player on a device: it loads the first scene, runs frames at 1/60 s and turns
-// typed commands into taps, keys and focus changes, and prints what the screen shows.
+// typed commands into taps, held and sliding fingers, keys and focus changes, and prints what the screen shows.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,13 +11,16 @@ using RenvaTra.MultiTouch;
 public static class GameHost
 {
 	public const float FRAME = 1f / 60f;
+	const int MOVE_FRAMES = 10;
 	static readonly Dictionary<string, FingerSession> held = new Dictionary<string, FingerSession>();
+	static readonly List<(FingerSession finger, InputListener listener)> left = new List<(FingerSession, InputListener)>();
 
 	/// <summary>Starts the game from a clean engine, as launching the app does.</summary>
 	public static void Boot()
 	{
 		Engine.Reset();
 		held.Clear();
+		left.Clear();
 		SceneBuilders.Register();
 		SceneManager.LoadScene(SceneBuilders.FIRST_SCENE);
 		Frames(1);
@@ -44,14 +47,19 @@ public static class GameHost
 	/// <summary>Runs one command line; returns what it prints.</summary>
 	public static string Run(string pLine)
 	{
-		string[] parts = pLine.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+		string[] parts = pLine.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (parts.Length == 0)
 			return "";
-		string arg = parts.Length > 1 ? parts[1].Trim() : "";
+		string arg = parts.Length > 1 ? parts[1] : "", arg2 = parts.Length > 2 ? parts[2] : "";
 		FingerSession finger = new FingerSession(Vector2.zero);
 		InputListener button = null;
-		if (parts[0] is "tap" or "hold" or "release" && (button = Find(arg)) == null)
-			return "no button " + arg;
+		KeyCode key = default;
+		if (parts[0] is "tap" or "hold" or "release" && (button = Find(arg)) == null || parts[0] == "slide" && (button = Find(arg2)) == null)
+			return "no button " + (parts[0] == "slide" ? arg2 : arg);
+		if (parts[0] is "move" or "slide" && !held.TryGetValue(arg, out finger))
+			return "no finger on " + arg;
+		if (parts[0] is "key" or "down" or "up" && !Enum.TryParse(Array.Find(Enum.GetNames<KeyCode>(), p => p.Equals(arg, StringComparison.OrdinalIgnoreCase)), out key))
+			return "no key " + arg;
 		switch (parts[0])
 		{
 			case "wait": Wait(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture)); break;
@@ -65,6 +73,24 @@ public static class GameHost
 				button.PressInside(held[arg] = finger);
 				Frames(1);
 				break;
+			case "move":
+				float step = float.Parse(arg2, System.Globalization.CultureInfo.InvariantCulture) / MOVE_FRAMES;
+				for (int i = 0; i < MOVE_FRAMES; i++)
+				{
+					finger.SetPosition(finger.GetPosition() + new Vector2(step, 0));
+					Frames(1);
+				}
+				break;
+			case "slide":
+				InputListener from = Find(arg);
+				held.Remove(arg);
+				held[arg2] = finger;
+				left.Add((finger, from));
+				left.Remove((finger, button));
+				from.SlideOut(finger);
+				button.SlideIn(finger);
+				Frames(1);
+				break;
 			case "release":
 				if (held.Remove(arg, out FingerSession down))
 					Lift(down);
@@ -72,9 +98,9 @@ public static class GameHost
 					button.ReleaseInside(finger);
 				Frames(1);
 				break;
-			case "key": Input.PressKey(Key(arg)); Frames(1); Input.ReleaseKey(Key(arg)); Frames(1); break;
-			case "down": Input.PressKey(Key(arg)); Frames(1); break;
-			case "up": Input.ReleaseKey(Key(arg)); Frames(1); break;
+			case "key": Input.PressKey(key); Frames(1); Input.ReleaseKey(key); Frames(1); break;
+			case "down": Input.PressKey(key); Frames(1); break;
+			case "up": Input.ReleaseKey(key); Frames(1); break;
 			case "focus": Engine.SendFocus(arg == "on"); Frames(1); break;
 			case "screen": return Screen();
 			default: return "unknown command " + parts[0];
@@ -82,19 +108,19 @@ public static class GameHost
 		return "";
 	}
 
-	/// <summary>Lifts the finger off every listener it pressed, those a press was handed on to included.</summary>
+	/// <summary>Lifts the finger off every listener it pressed, those a press was handed on to included, and outside those it slid off.</summary>
 	static void Lift(FingerSession pFinger)
 	{
 		foreach (InputListener listener in pFinger.pressed.ToArray())
 			listener.ReleaseInside(pFinger);
+		foreach ((FingerSession finger, InputListener listener) slid in left.FindAll(p => p.finger == pFinger))
+		{
+			left.Remove(slid);
+			slid.listener.ReleaseOutside(pFinger);
+		}
 	}
 
-	static KeyCode Key(string pName)
-	{
-		return (KeyCode)Enum.Parse(typeof(KeyCode), pName, true);
-	}
-
-	/// <summary>The current state, the shown views and, for each, its active texts and buttons.</summary>
+	/// <summary>The current state, the shown views and, for each, its active texts and the buttons its camera sees.</summary>
 	public static string Screen()
 	{
 		StringBuilder text = new StringBuilder("state: " + main.runner.current?.GetType().Name + "\n");
@@ -104,8 +130,10 @@ public static class GameHost
 			foreach (tk2dTextMesh mesh in view.GetComponentsInChildren<tk2dTextMesh>())
 				if (!string.IsNullOrEmpty(mesh.text))
 					text.Append("  text ").Append(mesh.name).Append(": ").Append(mesh.text).Append('\n');
+			Camera camera = view.GetComponent<Camera>();
 			foreach (InputListener button in view.GetComponentsInChildren<InputListener>())
-				text.Append("  button ").Append(button.name).Append('\n');
+				if (camera == null || camera.WorldToViewportPoint(button.transform.position).x is >= 0f and <= 1f)
+					text.Append("  button ").Append(button.name).Append('\n');
 		}
 		return text.ToString();
 	}

@@ -32,8 +32,9 @@ public static class SceneGUI
 
 		v = V<ViewLevelSelect>(root);
 		Put(v, typeof(DefaultButton), "ButtonBack", "ButtonRestorePurchases", "ButtonOneLifeChallenge", "ButtonTimeAttack");
-		Put(v, typeof(tk2dTextMesh), "TextOneLifeChallenge", "TextForeshadowingOneLifeChallenge", "TextTimeAttack", "TextForeshadowingTimeAttack");
-		Put(v, null, "ForeshadowingOneLifeChallenge", "ForeshadowingTimeAttack");
+		Put(v, typeof(tk2dTextMesh), "TextOneLifeChallenge", "TextTimeAttack");
+		Put(Go("ForeshadowingOneLifeChallenge", v).transform, typeof(tk2dTextMesh), "TextForeshadowingOneLifeChallenge");
+		Put(Go("ForeshadowingTimeAttack", v).transform, typeof(tk2dTextMesh), "TextForeshadowingTimeAttack");
 		Seqs(v, .25f, "SequenceOutDefault", "SequenceOutNoMoves");
 		for (int i = 0; i < GameAssets.levels.Count; i++)
 		{
@@ -89,11 +90,12 @@ public static class SceneGUI
 
 		v = V<ViewGameResult>(root);
 		Put(v, typeof(DefaultButton), "ButtonContinue", "ButtonNext", "ButtonSwag", "ButtonHome", "ButtonTwitter", "ButtonTV", "ButtonAd");
-		Put(v, null, "InputBlocker", "AdBonusContainer", "GroupNewVideo", "CursorStartLocation");
+		Put(v, null, "InputBlocker", "GroupNewVideo", "CursorStartLocation");
+		Put(Go("AdBonusContainer", v).transform, typeof(tk2dTextMesh), "TextGoldAdBonus");
 		Add<SelectionMarker>("SelectionMarker", v);
 		Text<Globalizedtk2dTextMesh>(v, "TextDialogue", null);
 		Text<Globalizedtk2dTextMesh>(v, "TextTV", null);
-		Put(v, typeof(tk2dTextMesh), "TextLevelNumber", "TextTime", "TextDeaths", "TextDailyBonusNumber", "TextGoldBonus", "TextGoldAdBonus");
+		Put(v, typeof(tk2dTextMesh), "TextLevelNumber", "TextTime", "TextDeaths", "TextDailyBonusNumber", "TextGoldBonus");
 		Put(v, typeof(MeshRenderer), "IconSwag", "IconNext", "IconCake", "GoldFrameSwagStore", "GoldFrameContinue", "GoldTagContinue", "GoldTagSwagStore", "PaintingGoldFrame");
 		Put(v, typeof(AudioSource), "AudioPaintingExplosion", "AudioPaintingOnlyExplosion");
 		Seqs(v, .5f, "SequencePainting", "SequencePaintingPost", "SequenceDailyBonus", "SequenceWatchMax", "SequenceShareVideo");
@@ -105,7 +107,8 @@ public static class SceneGUI
 
 		v = V<ViewGameFinished>(root);
 		Put(v, typeof(DefaultButton), "ButtonContinue");
-		Beat(Folder(v), "SequenceEnding");
+		// The ending outlasts the transition, so a tap during it reaches the credits sooner.
+		Beat(Folder(v), "SequenceEnding", 16);
 		Beat(Folder(v), "SequenceTransition");
 		Beat(Folder(v), "SequenceCredits");
 
@@ -233,7 +236,7 @@ public static class SceneGUI
 			Go("Image" + i, images, typeof(MeshRenderer));
 	}
 
-	static void Beat(Transform pParent, string pName)
+	static void Beat(Transform pParent, string pName, int pAtoms = 3)
 	{
 		BeatSequence beat = Add<BeatSequence>(pName, pParent);
 		beat.moveTransform = Go("Move", beat.transform).transform;
@@ -241,7 +244,7 @@ public static class SceneGUI
 		{
 			Transform target = Go("Target" + i, beat.transform).transform;
 			target.localPosition = new Vector3(i * 10 + 5, 0);
-			beat.elements.Add(new BeatSequence.BeatSequenceElement(target, 3, 3));
+			beat.elements.Add(new BeatSequence.BeatSequenceElement(target, pAtoms, pAtoms));
 		}
 	}
 }

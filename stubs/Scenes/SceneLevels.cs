@@ -34,7 +34,7 @@ public static class SceneLevels
 			Set(trap.gameObject.AddComponent<AnimatorReset>(), "startState", "Idle");
 			Part<LargeFireballTrigger>(44f, 0f, 1f, 6f);
 			Flag(50f, 1);
-			Part<AllowCameraBackMovementZone>(58f, 0f, 6f, 6f);
+			Part<AllowCameraBackMovementZone>(30f, 0f, 8f, 6f);
 			EnvironmentColorToggler toggler = Add<EnvironmentColorToggler>("EnvironmentColorToggler", root);
 			toggler.transform.localPosition = new Vector3(20f, 5f);
 			toggler.beatPatterns = new[] { Pattern(true, false), Pattern(true, true, false, false) };

@@ -106,6 +106,7 @@ public class ComponentTests : GameTest
 		WaitUntil(() => Shown() == 1, 5f);
 		cycler.GetComponent<EnvironmentMeshCycler>().Reset();
 		Assert.Equal(0, Shown());
+		WaitUntil(() => Shown() == 1, .8f);
 	}
 
 	[Fact]

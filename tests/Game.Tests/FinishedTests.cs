@@ -14,13 +14,12 @@ public class FinishedTests : LevelFlow
 		ViewGameFinished finished = WaitShown<ViewGameFinished>();
 		Transform ending = finished.sequenceEnding.moveTransform, credits = finished.sequenceCredits.moveTransform;
 		float start = -finished.sequenceEnding.elements[0].target.localPosition.x;
-		float end = -finished.sequenceEnding.elements[1].target.localPosition.x;
 		Run("tap ButtonContinue");
 		WaitUntil(() => finished.sequenceTransition.moveTransform.localPosition.x != start);
-		Assert.NotEqual(end, ending.localPosition.x);
 		Run("tap ButtonContinue");
 		Assert.Equal(start, credits.localPosition.x);
 		WaitUntil(() => credits.localPosition.x != start);
+		Assert.Equal(start, ending.localPosition.x);
 		Assert.IsType<StateGameFinished>(state);
 		GoHome();
 	}

@@ -7,8 +7,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Boots the game on a fresh PlayerPrefs file, as the host does, and drives it by frames, taps and keys.</summary>
-public abstract class GameTest
+/// <summary>Boots the game on a fresh PlayerPrefs file, as the host does, and drives it by frames, taps and keys; deletes its files at the end.</summary>
+public abstract class GameTest : IDisposable
 {
 	protected readonly string prefsPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid() + ".playerprefs");
 
@@ -19,6 +19,12 @@ public abstract class GameTest
 		Environment.SetEnvironmentVariable("SETTINGS_URL", settings);
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefsPath);
 		GameHost.Boot();
+	}
+
+	public virtual void Dispose()
+	{
+		File.Delete(prefsPath);
+		File.Delete(prefsPath + ".settings");
 	}
 
 	protected ApplicationSession session => GameHost.main.session;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -35,6 +36,16 @@ public class HomeTests : GameTest
 		GameHost.Boot();
 		GoHome();
 		Assert.False(WaitShown<ViewHome>().groupNewVideo.activeSelf);
+	}
+
+	[Fact]
+	public void SettingsWithAnIndexThatIsNotANumberShowNoWatchButton()
+	{
+		File.WriteAllText(prefsPath + ".settings", "watchMaxDieIndex=two\n");
+		GameHost.Boot();
+		GoHome();
+		WaitShown<ViewHome>();
+		Assert.Null(GameHost.Find("ButtonWatchMax"));
 	}
 
 	[Fact]

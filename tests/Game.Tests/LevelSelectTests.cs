@@ -55,6 +55,7 @@ public class LevelSelectTests : GameTest
 		Assert.False(view.buttonOneLifeChallenge.gameObject.activeSelf);
 		Assert.True(view.buttonTimeAttack.gameObject.activeSelf);
 		Assert.Equal("01:23.45", view.textTimeAttack.text);
+		Assert.False(view.textForeshadowingTimeAttack.gameObject.activeInHierarchy);
 		Assert.Equal("2/3", view.textForeshadowingOneLifeChallenge.text);
 		view = Reboot(2, 40f, 0);
 		Assert.True(view.buttonOneLifeChallenge.gameObject.activeSelf);

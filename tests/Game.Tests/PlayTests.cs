@@ -100,11 +100,29 @@ public class PlayTests : LevelTest
 		Die();
 		WaitFor<StateGameRunning>();
 		Assert.Equal((30f, "02", "1/1"), (X, Hud("TextLives"), Hud("TextFlags")));
+		FollowCamera follow = Object.FindObjectOfType<GameRoot>().followCamera;
+		Assert.Equal(26f, follow.minX);
 		float time = game.time;
 		GameHost.Wait(1f);
 		Assert.InRange(game.time - time, 0.9f, 1.1f);
 		Assert.Matches(@"^00:\d\d\.\d\d$", Hud("TextTimer"));
 		Assert.Equal(game.currentLevel.GetCurrentTimeAsString(), Hud("TextTimer"));
+		RunTo(35f);
+		Assert.Equal(36f, follow.minX);
+	}
+
+	[Fact]
+	public void AFingerSlidingOntoTheRightHalfStopsTheRunAndJumps()
+	{
+		Select("ButtonLevel1");
+		Run("hold ButtonLeftScreen");
+		GameHost.Wait(0.3f);
+		Run("slide ButtonLeftScreen ButtonRightScreen");
+		float x = X;
+		GameHost.Wait(0.2f);
+		Assert.True(x > 1f && X == x && player.transform.position.y > 0.5f);
+		Run("release ButtonRightScreen");
+		Assert.Empty(player.fingersAction);
 	}
 
 	[Fact]

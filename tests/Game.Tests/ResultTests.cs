@@ -60,13 +60,17 @@ public abstract class LevelFlow : GameTest
 	}
 }
 
-public class ResultTests : LevelFlow, IDisposable
+public class ResultTests : LevelFlow
 {
 	readonly List<string> reported = new List<string>();
 
 	public ResultTests() { Debug.onLog += OnLog; }
 
-	public void Dispose() { Debug.onLog -= OnLog; }
+	public override void Dispose()
+	{
+		Debug.onLog -= OnLog;
+		base.Dispose();
+	}
 
 	void OnLog(string pLine)
 	{
@@ -94,6 +98,7 @@ public class ResultTests : LevelFlow, IDisposable
 		Assert.True(view.iconSwag.enabled);
 		Assert.Null(GameHost.Find("ButtonSwag"));
 		Assert.Equal(new[] { "BeatLevel_1", "GetGoldFrame_1" }, reported);
+		Assert.False(view.textGoldAdBonus.gameObject.activeInHierarchy);
 		Run("tap ButtonAd");
 		WaitUntil(() => view.adBonusContainer.activeSelf);
 		int ad = Mathf.CeilToInt(paid * design.adGoldFactor);

@@ -78,6 +78,22 @@ public class SwagStoreTests : GameTest
 	}
 
 	[Fact]
+	public void AFingerSwipeScrollsTheStripOncePastTheDeadZone()
+	{
+		Transform panel = OpenStore().transform.Find("SwipeContainer");
+		Run("hold ButtonBackground");
+		Run("move ButtonBackground -5");
+		Run("release ButtonBackground");
+		GameHost.Wait(1f);
+		Assert.Equal(0f, panel.localPosition.x);
+		Run("hold ButtonBackground");
+		Run("move ButtonBackground -300");
+		Run("release ButtonBackground");
+		GameHost.Wait(2f);
+		Assert.InRange(panel.localPosition.x, -600f, -300f);
+	}
+
+	[Fact]
 	public void TooLittleGoldGoesToGoldStore()
 	{
 		OpenStore();

@@ -20,5 +20,10 @@ namespace RenvaTra.MultiTouch
 		{
 			return fingerPosition;
 		}
+
+		public void SetPosition(Vector2 pPosition)
+		{
+			fingerPosition = pPosition;
+		}
 	}
 }

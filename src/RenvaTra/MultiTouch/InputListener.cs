@@ -24,5 +24,22 @@ namespace RenvaTra.MultiTouch
 		{
 			onReleaseInside?.Invoke(pSession);
 		}
+
+		public void ReleaseOutside(FingerSession pSession)
+		{
+			onReleaseOutside?.Invoke(pSession);
+		}
+
+		public void SlideIn(FingerSession pSession)
+		{
+			pSession.pressed.Add(this);
+			onSlideIn?.Invoke(pSession);
+		}
+
+		public void SlideOut(FingerSession pSession)
+		{
+			pSession.pressed.Remove(this);
+			onSlideOut?.Invoke(pSession);
+		}
 	}
 }
