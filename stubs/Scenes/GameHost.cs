@@ -51,11 +51,12 @@ public static class GameHost
 		if (parts.Length == 0)
 			return "";
 		string arg = parts.Length > 1 ? parts[1] : "", arg2 = parts.Length > 2 ? parts[2] : "";
+		string name = parts[0] == "slide" ? arg2 : arg;
 		FingerSession finger = new FingerSession(Vector2.zero);
 		InputListener button = null;
 		KeyCode key = default;
-		if (parts[0] is "tap" or "hold" or "release" && (button = Find(arg)) == null || parts[0] == "slide" && (button = Find(arg2)) == null)
-			return "no button " + (parts[0] == "slide" ? arg2 : arg);
+		if (parts[0] is "tap" or "hold" or "release" or "slide" && (button = Find(name)) == null)
+			return "no button " + name;
 		if (parts[0] is "move" or "slide" && !held.TryGetValue(arg, out finger))
 			return "no finger on " + arg;
 		if (parts[0] is "key" or "down" or "up" && !Enum.TryParse(Array.Find(Enum.GetNames<KeyCode>(), p => p.Equals(arg, StringComparison.OrdinalIgnoreCase)), out key))

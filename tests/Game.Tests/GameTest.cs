@@ -11,12 +11,12 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
 	protected readonly string prefsPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid() + ".playerprefs");
+	protected string settingsPath => prefsPath + ".settings";
 
 	protected GameTest()
 	{
-		string settings = prefsPath + ".settings";
-		File.WriteAllText(settings, "watchMaxDieIndex=2\nwatchMaxDieURL=http://localhost/video\nmusicStoreURL=http://localhost/music\n");
-		Environment.SetEnvironmentVariable("SETTINGS_URL", settings);
+		File.WriteAllText(settingsPath, "watchMaxDieIndex=2\nwatchMaxDieURL=http://localhost/video\nmusicStoreURL=http://localhost/music\n");
+		Environment.SetEnvironmentVariable("SETTINGS_URL", settingsPath);
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefsPath);
 		GameHost.Boot();
 	}
@@ -24,7 +24,7 @@ public abstract class GameTest : IDisposable
 	public virtual void Dispose()
 	{
 		File.Delete(prefsPath);
-		File.Delete(prefsPath + ".settings");
+		File.Delete(settingsPath);
 	}
 
 	protected ApplicationSession session => GameHost.main.session;

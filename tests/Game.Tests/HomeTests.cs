@@ -41,7 +41,7 @@ public class HomeTests : GameTest
 	[Fact]
 	public void SettingsWithAnIndexThatIsNotANumberShowNoWatchButton()
 	{
-		File.WriteAllText(prefsPath + ".settings", "watchMaxDieIndex=two\n");
+		File.WriteAllText(settingsPath, "watchMaxDieIndex=two\n");
 		GameHost.Boot();
 		GoHome();
 		WaitShown<ViewHome>();
