@@ -73,9 +73,9 @@ public class BeatSequence : PVMonoBehaviour
             chain.AddDelay(elements[savedIndex].beatAtomPauseDuration * ticksPerMilisecond);
             chain.Add(new ChainReactionLerpEvent<float>(0f, 1f, elements[savedIndex].beatAtomTransitionDuration * ticksPerMilisecond, Mathf.Lerp, ( lerpValue ) =>
                     {
-                        // The curve scales the linear offset, so a curve ending at 1 lands on the
-                        // next target.
-                        moveTransform.localPosition = targets[savedIndex] + transitionCurve.Evaluate(lerpValue) * (Vector2.Lerp(targets[savedIndex], targets[savedIndex + 1], lerpValue) - targets[savedIndex]);
+                        // The curve scales the offset to the next target, so a curve ending at 1
+                        // lands on it.
+                        moveTransform.localPosition = targets[savedIndex] + transitionCurve.Evaluate(lerpValue) * (targets[savedIndex + 1] - targets[savedIndex]);
                     }
                     ));
         }

@@ -54,14 +54,15 @@ public class MusicPlayer : PVMonoBehaviour
     bool playMainMusic = true;
 
     /// <summary>
-    /// Starts menu music only when nothing has been assigned yet; the stems fade on sheTime.
+    /// Starts menu music, queued to loop, only when nothing has been assigned yet; the stems fade
+    /// on sheTime.
     /// </summary>
     public void Setup(SheTimeProvider sheTime)
     {
         foreach(MusicStem stem in stems) stem.timeProvider = sheTime;
         if(mainMusic.clip == null)
         {
-            mainMusic.clip = menuMusic;
+            mainMusic.clip = nextClip = menuMusic;
             mainMusic.Play();
         }
     }

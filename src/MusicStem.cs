@@ -78,11 +78,11 @@ public class MusicStem : PVMonoBehaviour
 
 
         // Example fade in from 0.2 to baseVolume 1: volume goes 0.2 to 1. Fade out from 0.8:
-        // target becomes 0.2, so it moves by -(1-0.2)·eased, reaching 0.
+        // target becomes baseVolume-0.8, so it moves by -0.8·eased, reaching 0.
         float targetVolume = startFadeVolume;
         if(playState == PlayState.FADE_OUT)
         {
-            targetVolume = 1f - targetVolume;
+            targetVolume = baseVolume - targetVolume;
         }
         float targetValue = eased * (baseVolume - targetVolume);
         if(playState == PlayState.FADE_OUT)
@@ -131,8 +131,8 @@ public class MusicStem : PVMonoBehaviour
         requesters.Remove(requester);
         if(playState != PlayState.FADE_OUT)
         {
-            // Fades out only when the last requester leaves and there is sound to fade.
-            if(requesters.Count <= 0 && GetComponent<AudioSource>().volume > 0)
+            // Fades out only when the last requester leaves and there is sound or a fade in to stop.
+            if(requesters.Count <= 0 && (GetComponent<AudioSource>().volume > 0 || playState == PlayState.FADE_IN))
             {
                 StartFade(PlayState.FADE_OUT);
             }

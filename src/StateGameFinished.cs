@@ -43,8 +43,8 @@ public class StateGameFinished : StateGUIBase
 
 	private void TransitionToCredits()
 	{
-		// This also runs from Continue, so it does nothing once the credits have begun.
-		if (creditsStarted == true)
+		// This also runs from Continue, so it does nothing once the transition has begun.
+		if (transitionStarted == true)
 		{
 			return;
 		}

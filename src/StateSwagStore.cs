@@ -393,6 +393,12 @@ public class StateSwagStore : StateGUIBase
 
     private void ReturnToState()
     {
+        // What is left of the unlock chain runs now, so its last step cannot wire the buttons
+        // again during the exit transition.
+        if (unlockChain != null)
+        {
+            unlockChain.DoBeginOnAllRemainingEvents();
+        }
         ClearButtonCallbacks();
         // Clear the preview so a later shop visit does not start on this item.
         session.swagInventory.SetPreviewItem(null);
@@ -542,15 +548,15 @@ public class StateSwagStore : StateGUIBase
     }
 
     /// <summary>
-    /// The return state leaves out unlocks so they are not animated again on return; the discount
-    /// item is kept.
+    /// The return state leaves out unlocks so they are not animated again on return; the icon and
+    /// both discount items are kept.
     /// </summary>
     private void GotoGoldStore()
     {
         ClearButtonCallbacks();
         ChangeState(
             new StateAskBuyGold(string.Empty,
-                new StateSwagStore(returnToState, discountItem, null), new View[] {viewWallPaper, viewSwagStore}));
+                new StateSwagStore(returnToState, discountItem, null, icon, adDiscountItem), new View[] {viewWallPaper, viewSwagStore}));
     }
 
     #endregion

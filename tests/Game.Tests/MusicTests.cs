@@ -15,8 +15,13 @@ public class MusicTests : GameTest
 	[Fact]
 	public void MenuMusicThenGameMusicFromADeckThatNeverRepeats()
 	{
-		GoHome();
+		WaitFor<StateIntroSequence>();
 		AudioSource main = session.musicPlayer.mainMusic;
+		main.time = main.clip.length - .05f;
+		GameHost.Frames(10);
+		Assert.Equal("Menu", main.clip.name);
+		Assert.True(main.isPlaying);
+		GoHome();
 		Assert.Equal("Menu", main.clip.name);
 		Run("tap ButtonLevelSelect");
 		WaitShown<ViewLevelSelect>();
@@ -61,5 +66,16 @@ public class MusicTests : GameTest
 		Assert.InRange(Stem(3), 0.3f, 0.7f);
 		GameHost.Wait(1f);
 		Assert.Equal(0f, Stem(3), 3);
+		session.musicPlayer.AddStemRequest(a, 5);
+		session.musicPlayer.RemoveStemRequest(a, 5);
+		GameHost.Wait(1.5f);
+		Assert.Equal(0f, Stem(5), 3);
+		SceneBuilders.Set(GameObject.FindGameObjectWithTag(MusicPlayer.TAG).transform.Find("Stem4").GetComponent<MusicStem>(), "baseVolume", .7f);
+		session.musicPlayer.AddStemRequest(a, 4);
+		GameHost.Wait(1.5f);
+		Assert.Equal(.7f, Stem(4), 3);
+		session.musicPlayer.RemoveStemRequest(a, 4);
+		GameHost.Wait(1.5f);
+		Assert.Equal(0f, Stem(4), 3);
 	}
 }

@@ -117,6 +117,12 @@ public class SwagStoreTests : GameTest
 		WaitUntil(() => inventory.currentAdDiscountItem != null);
 		SwagItem item = inventory.currentAdDiscountItem;
 		WaitUntil(() => !view.swagButtons[0].dissabled);
+		Run("tap ButtonGold");
+		WaitFor<StateAskBuyGold>();
+		Run("tap ButtonBack");
+		WaitFor<StateSwagStore>();
+		Assert.Same(item, inventory.currentAdDiscountItem);
+		WaitUntil(() => !view.swagButtons[0].dissabled);
 		Unibiller.CreditBalance("Gold", item.cost);
 		Run("tap Item" + item.name);
 		Run("tap ButtonBuy");
