@@ -7,9 +7,14 @@ public class MusicTests : GameTest
 {
 	class Requester : IStemRequest { }
 
+	static MusicStem GetStem(int pIndex)
+	{
+		return GameObject.FindGameObjectWithTag(MusicPlayer.TAG).transform.Find("Stem" + pIndex).GetComponent<MusicStem>();
+	}
+
 	static float Stem(int pIndex)
 	{
-		return GameObject.FindGameObjectWithTag(MusicPlayer.TAG).transform.Find("Stem" + pIndex).GetComponent<MusicStem>().Volume;
+		return GetStem(pIndex).Volume;
 	}
 
 	[Fact]
@@ -70,7 +75,7 @@ public class MusicTests : GameTest
 		session.musicPlayer.RemoveStemRequest(a, 5);
 		GameHost.Wait(1.5f);
 		Assert.Equal(0f, Stem(5), 3);
-		SceneBuilders.Set(GameObject.FindGameObjectWithTag(MusicPlayer.TAG).transform.Find("Stem4").GetComponent<MusicStem>(), "baseVolume", .7f);
+		SceneBuilders.Set(GetStem(4), "baseVolume", .7f);
 		session.musicPlayer.AddStemRequest(a, 4);
 		GameHost.Wait(1.5f);
 		Assert.Equal(.7f, Stem(4), 3);
