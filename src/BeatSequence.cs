@@ -63,15 +63,15 @@ public class BeatSequence : PVMonoBehaviour
         SampleStart();
 
         // Converts beat atoms to chain time: 36 atoms give about 5.
-        float ticksPerMilisecond = 0.1388889f;
+        float secondsPerBeatAtom = 0.1388889f;
         chain.Clear();
         for(int i = 0 ; i < elements.Count - 1 ; i++)
         {
             // Copy of the loop index so each lambda keeps its own element.
             int savedIndex = i;
 
-            chain.AddDelay(elements[savedIndex].beatAtomPauseDuration * ticksPerMilisecond);
-            chain.Add(new ChainReactionLerpEvent<float>(0f, 1f, elements[savedIndex].beatAtomTransitionDuration * ticksPerMilisecond, Mathf.Lerp, ( lerpValue ) =>
+            chain.AddDelay(elements[savedIndex].beatAtomPauseDuration * secondsPerBeatAtom);
+            chain.Add(new ChainReactionLerpEvent<float>(0f, 1f, elements[savedIndex].beatAtomTransitionDuration * secondsPerBeatAtom, Mathf.Lerp, ( lerpValue ) =>
                     {
                         // The curve scales the offset to the next target, so a curve ending at 1
                         // lands on it.
@@ -82,7 +82,7 @@ public class BeatSequence : PVMonoBehaviour
 
         // Only the last element's pause is used; its transition is ignored. An empty list fails
         // here.
-        chain.AddDelay(elements[elements.Count - 1].beatAtomPauseDuration * ticksPerMilisecond);
+        chain.AddDelay(elements[elements.Count - 1].beatAtomPauseDuration * secondsPerBeatAtom);
         chain.AddAction(OnComplete);
 
         isPlaying = true;

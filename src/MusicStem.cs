@@ -84,14 +84,14 @@ public class MusicStem : PVMonoBehaviour
         {
             targetVolume = baseVolume - targetVolume;
         }
-        float targetValue = eased * (baseVolume - targetVolume);
+        float volumeChange = eased * (baseVolume - targetVolume);
         if(playState == PlayState.FADE_OUT)
         {
-            targetValue *= -1f;
+            volumeChange *= -1f;
         }
 
 
-        stem.volume = startFadeVolume + targetValue;
+        stem.volume = startFadeVolume + volumeChange;
 
         if(lerpValue >= 1f)
         {

@@ -203,15 +203,15 @@ public class StateGameStartup : StateGUIBase
 
 		// This count starts at -1 for the same reason as in the checkpoint callback, so the
 		// counter begins at 0 of the flags that can be gained.
-		int numCheckpoints2 = -1;
+		int totalCheckpoints = -1;
 		for (int i = 0; i < levelRoot.checkpoints.Length; i++)
 		{
 			if (!levelRoot.checkpoints[i].Locked)
 			{
-				numCheckpoints2++;
+				totalCheckpoints++;
 			}
 		}
-		viewGameRunning.PlayIncreaseFlags(0, numCheckpoints2);
+		viewGameRunning.PlayIncreaseFlags(0, totalCheckpoints);
 		// In the one-life challenge there are no extra lives, so the lives button is hidden.
 		viewGameRunning.buttonLives.gameObject.SetActive(session.mode != ApplicationSession.Mode.OneLifeChallange);
 	}

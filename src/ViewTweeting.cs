@@ -68,10 +68,10 @@ public class ViewTweeting : View
 
 				Globalizer.usedLanguages.ForEach(p=>
 					{
-						string retilulated 						= stringDatabase.GetFirstMatch(key, p);
-						IEnumerable<ITokenPrimitive> tokens 	= parser.CreateTokens(retilulated);
-						retilulated 							= parser.GetString(tokens);
-						AssertTrue(!string.IsNullOrEmpty(retilulated), string.Format("key {0} does not exist in language {1}", key, p));
+						string resolved 						= stringDatabase.GetFirstMatch(key, p);
+						IEnumerable<ITokenPrimitive> tokens 	= parser.CreateTokens(resolved);
+						resolved 							= parser.GetString(tokens);
+						AssertTrue(!string.IsNullOrEmpty(resolved), string.Format("key {0} does not exist in language {1}", key, p));
 					}
 				);
 			}
@@ -86,10 +86,10 @@ public class ViewTweeting : View
 
 				Globalizer.usedLanguages.ForEach(p=>
 					{
-						string retilulated 						= stringDatabase.GetFirstMatch(key, p);
-						IEnumerable<ITokenPrimitive> tokens 		= parser.CreateTokens(retilulated);
-						retilulated 							= parser.GetString(tokens);
-						AssertTrue(!string.IsNullOrEmpty(retilulated), string.Format("key {0} does not exist in language {1}", key, p));
+						string resolved 						= stringDatabase.GetFirstMatch(key, p);
+						IEnumerable<ITokenPrimitive> tokens 		= parser.CreateTokens(resolved);
+						resolved 							= parser.GetString(tokens);
+						AssertTrue(!string.IsNullOrEmpty(resolved), string.Format("key {0} does not exist in language {1}", key, p));
 					}
 				);
 			}
@@ -156,25 +156,25 @@ public class ViewTweeting : View
 
 	private void ChooseKey(string[] prohibitedPosts)
 	{
-		List<string> as_values = new List<string>();
+		List<string> candidatePosts = new List<string>();
 
-		foreach(KeyValuePair<string, string> value in tweets)
+		foreach(KeyValuePair<string, string> pair in tweets)
 		{
-		    as_values.Add(value.Value);
+		    candidatePosts.Add(pair.Value);
 		}
 
 		// Posts are filtered by their resolved text, not by key, so prohibitedPosts must hold
 		// localized strings.
 		List<string> prohibited 	= new List<string>(prohibitedPosts);
 
-		as_values.RemoveAll(post=>
+		candidatePosts.RemoveAll(post=>
 		{
 			return prohibited.Contains(post);
 		});
 
 		// With every post prohibited, falls back to the first life key whatever the mode is; this
 		// needs tweetKeysLife to be non-empty.
-		if(as_values.Count == 0)
+		if(candidatePosts.Count == 0)
 		{
 			Debug.LogWarning("No possible tweets left!");
 			chosenKey = tweetKeysLife[0];
@@ -182,15 +182,15 @@ public class ViewTweeting : View
 		}
 		else
 		{
-			string result_value 		= as_values[UnityEngine.Random.Range(0, as_values.Count)];
+			string chosenPost 		= candidatePosts[UnityEngine.Random.Range(0, candidatePosts.Count)];
 
 			// Maps the chosen text back to its key; when several keys share that text, the last
 			// match wins.
-			foreach(KeyValuePair<string, string> value in tweets)
+			foreach(KeyValuePair<string, string> pair in tweets)
 			{
-				if(value.Value == result_value)
+				if(pair.Value == chosenPost)
 				{
-					chosenKey 	= value.Key;
+					chosenKey 	= pair.Key;
 					
 				}
 			}

@@ -12,7 +12,7 @@ public class MusicTests : GameTest
 		return GameObject.FindGameObjectWithTag(MusicPlayer.TAG).transform.Find("Stem" + pIndex).GetComponent<MusicStem>();
 	}
 
-	static float Stem(int pIndex)
+	static float StemVolume(int pIndex)
 	{
 		return GetStem(pIndex).Volume;
 	}
@@ -51,36 +51,36 @@ public class MusicTests : GameTest
 	public void StemFadesInWhileRequestedAndOutAfter()
 	{
 		WaitFor<StateIntroSequence>();
-		WaitUntil(() => Stem(15) > 0.999f);
+		WaitUntil(() => StemVolume(15) > 0.999f);
 		Assert.IsType<StateIntroSequence>(state);
 		GoHome();
 		GameHost.Wait(1.5f);
-		Assert.Equal(0f, Stem(15), 3);
-		Assert.Equal(1f, Stem(1), 3);
+		Assert.Equal(0f, StemVolume(15), 3);
+		Assert.Equal(1f, StemVolume(1), 3);
 		Requester a = new Requester(), b = new Requester();
 		session.musicPlayer.AddStemRequest(a, 3);
 		GameHost.Wait(0.5f);
-		Assert.InRange(Stem(3), 0.3f, 0.7f);
+		Assert.InRange(StemVolume(3), 0.3f, 0.7f);
 		session.musicPlayer.AddStemRequest(b, 3);
 		GameHost.Wait(1f);
 		session.musicPlayer.RemoveStemRequest(a, 3);
 		GameHost.Wait(1.5f);
-		Assert.Equal(1f, Stem(3), 3);
+		Assert.Equal(1f, StemVolume(3), 3);
 		session.musicPlayer.RemoveStemRequest(b, 3);
 		GameHost.Wait(0.5f);
-		Assert.InRange(Stem(3), 0.3f, 0.7f);
+		Assert.InRange(StemVolume(3), 0.3f, 0.7f);
 		GameHost.Wait(1f);
-		Assert.Equal(0f, Stem(3), 3);
+		Assert.Equal(0f, StemVolume(3), 3);
 		session.musicPlayer.AddStemRequest(a, 5);
 		session.musicPlayer.RemoveStemRequest(a, 5);
 		GameHost.Wait(1.5f);
-		Assert.Equal(0f, Stem(5), 3);
+		Assert.Equal(0f, StemVolume(5), 3);
 		SceneBuilders.Set(GetStem(4), "baseVolume", .7f);
 		session.musicPlayer.AddStemRequest(a, 4);
 		GameHost.Wait(1.5f);
-		Assert.Equal(.7f, Stem(4), 3);
+		Assert.Equal(.7f, StemVolume(4), 3);
 		session.musicPlayer.RemoveStemRequest(a, 4);
 		GameHost.Wait(1.5f);
-		Assert.Equal(0f, Stem(4), 3);
+		Assert.Equal(0f, StemVolume(4), 3);
 	}
 }
