@@ -100,7 +100,7 @@ public class StateGameResult : StateGUIBase
         LevelObject level = session.gameSession.currentLevel;
         // The previous best is kept before it is overwritten. The first-completion check further
         // down still needs it.
-        float currentBest = level.bestTime;
+        float previousBest = level.bestTime;
 
         if(level.currentTime < level.bestTime)
         {
@@ -123,8 +123,7 @@ public class StateGameResult : StateGUIBase
             }
 
             Debug.Log("eligible: " + areAllEligible + " time: " + totalTime);
-            // 540 seconds is the 9 minutes named in the achievement.
-            if(areAllEligible && totalTime < 540)
+            if(areAllEligible && totalTime < AchievementManager.TIME_ALL_LEVELS)
             {
                 AchievementManager.Instance.AwardAchievement(AchievementManager.AchievementTypes.TimeAllLevels);
             }
@@ -194,7 +193,7 @@ public class StateGameResult : StateGUIBase
 
         // The last level is treated as a first completion of the whole game when its previous best
         // was still the 1e9f sentinel.
-        if(level.nextLevel == null && currentBest == 1e9f)
+        if(level.nextLevel == null && previousBest == 1e9f)
         {
             viewGameResult.dialogueText.key = "cat_quote_win_first_game_complete";
         }
@@ -323,8 +322,8 @@ public class StateGameResult : StateGUIBase
         }
 
         int baseReward = gameDesign.baseRewardForLevelCompletion;
-        int reward = (gameDesign.rewardTimesLevelNumber * (session.gameSession.currentLevel.levelNumber - 1));
-        int extraLives = (gameDesign.rewardPerUnusedLife * session.gameSession.extraLives);
+        int levelReward = (gameDesign.rewardTimesLevelNumber * (session.gameSession.currentLevel.levelNumber - 1));
+        int extraLivesReward = (gameDesign.rewardPerUnusedLife * session.gameSession.extraLives);
         // The factor is read before it is reduced below. A same-day repeat shrinks the next
         // payout, not this one.
         float diminish = session.gameSession.currentLevel.goldDiminishingReturns;
@@ -347,7 +346,7 @@ public class StateGameResult : StateGUIBase
 
         session.gameSession.currentLevel.lastCompletedDate = DateTime.Now;
 
-        float total = (baseReward + reward + extraLives) * diminish * goldFrame;
+        float total = (baseReward + levelReward + extraLivesReward) * diminish * goldFrame;
 
         // Shows only the extra part from the daily multiplier. This is zero when dailyFirst is 1.
         viewGameResult.textDailyBonusNumber.text = string.Format("+{0}", Mathf.CeilToInt(total * (dailyFirst - 1)));
