@@ -119,7 +119,6 @@ public class FollowCamera : PVMonoBehaviour
     /// </summary>
     private Vector2 SmoothDamp(Vector2 from, Vector2 to, ref Vector3 velocity, float duration)
     {
-        Vector2 retVal = Vector3.SmoothDamp(from, to, ref velocity, duration);
-        return retVal;
+        return Vector3.SmoothDamp(from, to, ref velocity, duration);
     }
 }

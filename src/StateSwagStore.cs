@@ -623,8 +623,6 @@ public class StateSwagStore : StateGUIBase
 
     private void BeginSwipe(FingerSession pSession)
     {
-        // Releases from another finger are ignored; only the finger that began the swipe can end
-        // it.
         if (pSession == null || Application.platform == RuntimePlatform.PS4)
         {
             return;
@@ -637,8 +635,7 @@ public class StateSwagStore : StateGUIBase
         // Get mouse position.
         Vector2 mousePosition = currentSwipeFinger.GetPosition();
         previousFingerPosX = mousePosition.x;
-        float currentFingerWorldPosX = viewSwagStore.GetComponent<Camera>().ScreenToWorldPoint(mousePosition).x;
-        previousFingerWorldPosX = currentFingerWorldPosX;
+        previousFingerWorldPosX = viewSwagStore.GetComponent<Camera>().ScreenToWorldPoint(mousePosition).x;
 
         // Arrows are turned off while dragging so arrow and finger swipes cannot both move the
         // view at once.
@@ -647,6 +644,8 @@ public class StateSwagStore : StateGUIBase
 
     private void EndSwipe(FingerSession pSession)
     {
+        // Releases from another finger are ignored; only the finger that began the swipe can end
+        // it.
         if (pSession != currentSwipeFinger)
         {
             return;

@@ -54,9 +54,7 @@ public class StateTweeting : StateGUIBase
             }
         }
 
-        bool loggedIn = session.sheTwitter.IsLoggedIn;
-
-        viewTweeting.Setup(loggedIn, posts, mode);
+        viewTweeting.Setup(session.sheTwitter.IsLoggedIn, posts, mode);
 
         viewTweeting.buttonBack.onReleaseInside = OnCancel;
         viewTweeting.buttonTweet.onReleaseInside = OnPost;
