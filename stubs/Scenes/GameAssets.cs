@@ -66,7 +66,7 @@ public static class GameAssets
 		string[] packs = { "small", "medium", "large" };
 		decimal[] amounts = { 100, 500, 1500 };
 		string[] packPrices = { "$0.99", "$3.99", "$9.99" };
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < packs.Length; i++)
 		{
 			string id = GOLD_PACK + packs[i] + ".test";
 			storeItems.Add(new PurchasableItem { Id = id, name = "Gold " + packs[i], localizedPriceString = packPrices[i] });
