@@ -366,17 +366,7 @@ public class StateSwagStore : StateGUIBase
     {
         base.End();
 
-        if (unlockChain != null)
-        {
-            unlockChain.DoBeginOnAllRemainingEvents();
-
-            // Checked again because a forced chain step can clear the field itself.
-            if (unlockChain != null)
-            {
-                unlockChain.Clear();
-            }
-            unlockChain = null;
-        }
+        FinishUnlockChain();
 
         if (discountItem != null)
         {
@@ -395,14 +385,29 @@ public class StateSwagStore : StateGUIBase
     {
         // What is left of the unlock chain runs now, so its last step cannot wire the buttons
         // again during the exit transition.
-        if (unlockChain != null)
-        {
-            unlockChain.DoBeginOnAllRemainingEvents();
-        }
+        FinishUnlockChain();
         ClearButtonCallbacks();
         // Clear the preview so a later shop visit does not start on this item.
         session.swagInventory.SetPreviewItem(null);
         viewSwagStore.TransitionOut(() => { ChangeState(returnToState); });
+    }
+
+    /// <summary>
+    /// Runs what is left of the unlock chain at once and drops it.
+    /// </summary>
+    private void FinishUnlockChain()
+    {
+        if (unlockChain != null)
+        {
+            unlockChain.DoBeginOnAllRemainingEvents();
+
+            // Checked again because a forced chain step can clear the field itself.
+            if (unlockChain != null)
+            {
+                unlockChain.Clear();
+            }
+            unlockChain = null;
+        }
     }
 
     #endregion
